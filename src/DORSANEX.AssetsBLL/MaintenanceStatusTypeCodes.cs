@@ -1,0 +1,7 @@
+namespace DORSANEX.AssetsBLL
+{
+    public static class MaintenanceStatusTypeCodes
+    {
+        public const byte RepairOrderItem = 1;
+    }
+}
