@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Transactions;
 using DORSANEX.CommonLibrary;
-using JalnovoSoft.Common;
 
 namespace DORSANEX.AssetsBLL
 {

@@ -1,0 +1,6 @@
+namespace DORSANEX.AssetsModel
+{
+    public class ChangeFactModel
+    {
+    }
+}
