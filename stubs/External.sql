@@ -3,3 +3,5 @@
 -- == accounting and buy-and-sale ==
 
 -- == inventory ==
+
+-- == inventory documents (receipts, transfers, order-stock issues) ==
