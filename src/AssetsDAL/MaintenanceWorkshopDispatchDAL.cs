@@ -9,9 +9,10 @@ namespace DORSANEX.AssetsDAL
     public static class MaintenanceWorkshopDispatchDAL
     {
         /// <summary>Columns of a repair order item with its order number, for the operation lists.</summary>
-        internal const string ItemColumns = "SELECT i.GCompanyID, i.GMaintenanceRepairOrderItemID, i.GMaintenanceRepairOrderID, o.RepairOrderNo, i.GKalaID, i.GKalaSerialID, i.SerialNo,"
+        internal const string ItemColumns = "SELECT i.GCompanyID, i.GMaintenanceRepairOrderItemID, i.GMaintenanceRepairOrderID, o.RepairOrderNo, i.GKalaID, i.GKalaSerialID, i.SerialNo, k.SerialForce,"
             + " i.GChattelsID, i.GSourceChattelsID, i.Quantity, i.DecisionCode, i.EstimatedCost, i.GMaintenanceRepairTypeID";
-        internal const string ItemFrom = " FROM MaintenanceRepairOrderItem i JOIN MaintenanceRepairOrder o ON o.GMaintenanceRepairOrderID = i.GMaintenanceRepairOrderID";
+        internal const string ItemFrom = " FROM MaintenanceRepairOrderItem i JOIN MaintenanceRepairOrder o ON o.GMaintenanceRepairOrderID = i.GMaintenanceRepairOrderID"
+            + " LEFT JOIN Kala k ON k.GKalaID = i.GKalaID";
         internal const string ItemRows = ItemColumns + ItemFrom;
 
         public static List<MaintenanceWorkshopDispatchModel> SelectReadyForDispatch(Guid GCompanyID, SqlConnection sqlcon = null, SqlTransaction sqlTran = null)
