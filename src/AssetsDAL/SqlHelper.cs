@@ -8,7 +8,7 @@ using System.Reflection;
 namespace DORSANEX.AssetsDAL
 {
     /// <summary>
-    /// Runs SQL with @parameters taken from an object's properties, on the caller's connection and
+    /// Runs SQL with @parameters taken from those of an object's properties that it names, on the caller's connection and
     /// transaction or on an own connection, and maps result columns to model properties of the same name.
     /// </summary>
     internal static class SqlHelper
@@ -27,7 +27,8 @@ namespace DORSANEX.AssetsDAL
             SqlCommand cmd = new SqlCommand(sql, sqlcon, sqlTran);
             if (args != null)
                 foreach (PropertyInfo p in args.GetType().GetProperties())
-                    cmd.Parameters.AddWithValue("@" + p.Name, p.GetValue(args));
+                    if (sql.IndexOf("@" + p.Name, StringComparison.OrdinalIgnoreCase) >= 0)
+                        cmd.Parameters.AddWithValue("@" + p.Name, p.GetValue(args));
             return cmd;
         }
 
