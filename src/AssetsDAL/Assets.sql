@@ -30,5 +30,53 @@ CREATE TABLE AssetsOperationType (AssetsOperationTypeCode INT PRIMARY KEY, Asset
 -- == accounting postings ==
 
 -- == maintenance ==
+-- company configuration
+CREATE TABLE MaintenanceSetting (GMaintenanceSettingID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER UNIQUE, GRemovedPartInvID UNIQUEIDENTIFIER, GWorkshopInvID UNIQUEIDENTIFIER,
+    GRepairedPartInvID UNIQUEIDENTIFIER, GScrapInvID UNIQUEIDENTIFIER, RemovedPartReciveKindCode INT, InstallOrderKindCode INT, RepairConsumeOrderKindCode INT, ScrapOrderKindCode INT, RepairOrderPrefix NVARCHAR(10));
+CREATE TABLE MaintenanceStatus (GMaintenanceStatusID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, StatusTypeCode TINYINT, StatusCode INT, StatusTitle NVARCHAR(200), DisplayOrder INT);
+CREATE TABLE MaintenanceStatusTransition (GMaintenanceStatusTransitionID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, StatusTypeCode TINYINT, FromStatusCode INT, ToStatusCode INT, OperationCode INT);
+CREATE TABLE MaintenanceWorkshop (GMaintenanceWorkshopID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, WorkshopCode NVARCHAR(50), WorkshopName NVARCHAR(200), WorkshopTypeCode TINYINT,
+    GSubDetailID UNIQUEIDENTIFIER, DefaultRepairDays INT, DefaultWarrantyDays INT, IsActive BIT);
+CREATE TABLE MaintenanceFailureType (GMaintenanceFailureTypeID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, FailureTypeCode NVARCHAR(50), FailureTypeTitle NVARCHAR(200), DisplayOrder INT, IsActive BIT);
+CREATE TABLE MaintenanceRepairType (GMaintenanceRepairTypeID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, RepairTypeCode NVARCHAR(50), RepairTypeTitle NVARCHAR(200), RepairCategoryCode TINYINT, DisplayOrder INT, IsActive BIT);
+CREATE TABLE MaintenanceKalaSetting (GMaintenanceKalaSettingID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GKalaID UNIQUEIDENTIFIER, MaxRepairCount INT, MaxRepairCost DECIMAL(18,2),
+    DefaultWarrantyDays INT, IsActive BIT, UNIQUE (GCompanyID, GKalaID));
+CREATE TABLE MaintenanceAssetMachineLink (GMaintenanceAssetMachineLinkID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GChattelsID UNIQUEIDENTIFIER, GMachineID UNIQUEIDENTIFIER, IsActive BIT);
+-- repair orders and their items (one item = one repair case)
+CREATE TABLE MaintenanceRepairOrder (GMaintenanceRepairOrderID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, RepairOrderNo NVARCHAR(20), RepairOrderDate NVARCHAR(10), FinancialYear INT, StatusCode INT,
+    GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10), GLastUpdatedBy UNIQUEIDENTIFIER, LastUpdatedDate NVARCHAR(10), UNIQUE (GCompanyID, FinancialYear, RepairOrderNo));
+CREATE TABLE MaintenanceRepairOrderItem (GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GMaintenanceRepairOrderID UNIQUEIDENTIFIER, MaintenanceSubjectTypeCode TINYINT,
+    GKalaID UNIQUEIDENTIFIER, GKalaSerialID UNIQUEIDENTIFIER, SerialNo NVARCHAR(100), GChattelsID UNIQUEIDENTIFIER, GSourceChattelsID UNIQUEIDENTIFIER, Quantity DECIMAL(18,3), CurrentStatusCode INT, DecisionCode INT,
+    GMaintenanceRepairTypeID UNIQUEIDENTIFIER, EstimatedCost DECIMAL(18,2), ActualCost DECIMAL(18,2), WarrantyUntil NVARCHAR(10), FinalDescription NVARCHAR(1000),
+    GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10), GLastUpdatedBy UNIQUEIDENTIFIER, LastUpdatedDate NVARCHAR(10), GOkBy UNIQUEIDENTIFIER, OkDate NVARCHAR(10));
+-- records of a repair order item
+CREATE TABLE MaintenanceRepairAttempt (GMaintenanceRepairAttemptID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER, GMaintenanceWorkshopID UNIQUEIDENTIFIER,
+    AttemptNo INT, StatusCode INT, RepairLocationTypeCode TINYINT, SendDate NVARCHAR(10), ExpectedReturnDate NVARCHAR(10), ReturnDate NVARCHAR(10), RepairRequest NVARCHAR(1000), RepairDescription NVARCHAR(1000),
+    WorkshopResult NVARCHAR(1000), WarrantyDays INT, WarrantyUntil NVARCHAR(10), EstimatedCost DECIMAL(18,2), ActualCost DECIMAL(18,2),
+    GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10), GLastUpdatedBy UNIQUEIDENTIFIER, LastUpdatedDate NVARCHAR(10), GOkBy UNIQUEIDENTIFIER, OkDate NVARCHAR(10));
+CREATE TABLE MaintenanceInspection (GMaintenanceInspectionID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER, GMaintenanceRepairAttemptID UNIQUEIDENTIFIER,
+    InspectionTypeCode TINYINT, InspectionDate NVARCHAR(10), InspectionResultCode INT, GInspectorUserID UNIQUEIDENTIFIER, Description NVARCHAR(1000), AssetCounter DECIMAL(18,2),
+    GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10), GOkBy UNIQUEIDENTIFIER, OkDate NVARCHAR(10));
+CREATE TABLE MaintenanceRepairCost (GMaintenanceRepairCostID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER, GMaintenanceRepairAttemptID UNIQUEIDENTIFIER,
+    CostDate NVARCHAR(10), CostTypeCode TINYINT, Amount DECIMAL(18,2), InvoiceNo NVARCHAR(50), GSubDetailID UNIQUEIDENTIFIER, IsCapitalExpenditure BIT, Description NVARCHAR(1000),
+    GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10));
+CREATE TABLE MaintenanceRepairUsedPart (GMaintenanceRepairUsedPartID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER, GMaintenanceRepairAttemptID UNIQUEIDENTIFIER,
+    GKalaID UNIQUEIDENTIFIER, GKalaSerialID UNIQUEIDENTIFIER, SerialNo NVARCHAR(100), Quantity DECIMAL(18,3), UnitPrice DECIMAL(18,2), SourceTypeCode TINYINT, GOrderStockID UNIQUEIDENTIFIER,
+    GOrderStockItemID UNIQUEIDENTIFIER, Description NVARCHAR(1000), GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10));
+CREATE TABLE MaintenanceStockLink (GMaintenanceStockLinkID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GMaintenanceRepairOrderID UNIQUEIDENTIFIER, GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER,
+    GMaintenanceRepairAttemptID UNIQUEIDENTIFIER, StockOperationTypeCode TINYINT, GReceiptStockID UNIQUEIDENTIFIER, GReceiptStockItemID UNIQUEIDENTIFIER, GTransferID UNIQUEIDENTIFIER,
+    GOrderStockID UNIQUEIDENTIFIER, GOrderStockItemID UNIQUEIDENTIFIER, Description NVARCHAR(1000), GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10), GOkBy UNIQUEIDENTIFIER, OkDate NVARCHAR(10));
+CREATE TABLE MaintenanceAssetOperationLink (GMaintenanceAssetOperationLinkID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GMaintenanceRepairOrderID UNIQUEIDENTIFIER,
+    GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER, GMaintenanceRepairAttemptID UNIQUEIDENTIFIER, GChattelsID UNIQUEIDENTIFIER, AssetOperationTypeCode TINYINT, GAssetOperationID UNIQUEIDENTIFIER,
+    Description NVARCHAR(1000), GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10), GOkBy UNIQUEIDENTIFIER, OkDate NVARCHAR(10));
+CREATE TABLE MaintenanceStatusHistory (GMaintenanceStatusHistoryID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GMaintenanceRepairOrderID UNIQUEIDENTIFIER, GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER,
+    GMaintenanceRepairAttemptID UNIQUEIDENTIFIER, StatusTypeCode TINYINT, OldStatusCode INT, NewStatusCode INT, OperationCode INT, OperationDateTime DATETIME, GUserID UNIQUEIDENTIFIER,
+    Description NVARCHAR(1000), GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10));
+CREATE TABLE MaintenanceAttachment (GMaintenanceAttachmentID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GMaintenanceRepairOrderID UNIQUEIDENTIFIER, GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER,
+    GMaintenanceRepairAttemptID UNIQUEIDENTIFIER, FileName NVARCHAR(260), FilePath NVARCHAR(1000));
+CREATE TABLE MaintenanceAssetPartInstallation (GMaintenanceAssetPartInstallationID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GChattelsID UNIQUEIDENTIFIER, GKalaID UNIQUEIDENTIFIER,
+    GKalaSerialID UNIQUEIDENTIFIER, SerialNo NVARCHAR(100), InstallDate NVARCHAR(10), InstallAssetCounter DECIMAL(18,2), GInstallOrderStockID UNIQUEIDENTIFIER, GInstallOrderStockItemID UNIQUEIDENTIFIER,
+    RemoveDate NVARCHAR(10), RemoveAssetCounter DECIMAL(18,2), GRemoveReceiptStockID UNIQUEIDENTIFIER, GRemoveReceiptStockItemID UNIQUEIDENTIFIER, GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER, IsCurrent BIT,
+    Description NVARCHAR(1000), GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10), GLastUpdatedBy UNIQUEIDENTIFIER, LastUpdatedDate NVARCHAR(10), GOkBy UNIQUEIDENTIFIER, OkDate NVARCHAR(10));
 
 -- == maintenance workflow ==
