@@ -68,6 +68,7 @@ namespace System.Data.SqlClient
             if (value == null || value is DBNull || declaredType == null) return value;
             var type = ColumnType(declaredType);
             if (type == typeof(object) || type == value.GetType()) return value;
+            if (type == typeof(Guid)) return Guid.Parse(value.ToString());
             return type == typeof(DateTime) ? DateTime.Parse(value.ToString()) : Convert.ChangeType(value, type);
         }
 
