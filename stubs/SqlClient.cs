@@ -64,7 +64,6 @@ namespace System.Data.SqlClient
         /// <summary>A stored value as SQL Server would hand it back for its declared column type.</summary>
         internal static object ReadValue(object value, string declaredType)
         {
-            if (value is byte[] bytes && bytes.Length == 16) return new Guid(bytes);
             if (value == null || value is DBNull || declaredType == null) return value;
             var type = ColumnType(declaredType);
             if (type == typeof(object) || type == value.GetType()) return value;

@@ -105,7 +105,7 @@ namespace DORSANEX.AssetsDAL
         {
             type = Nullable.GetUnderlyingType(type) ?? type;
             if (type.IsInstanceOfType(value)) return value;
-            if (type == typeof(Guid)) return value is byte[] bytes ? new Guid(bytes) : Guid.Parse(value.ToString());
+            if (type == typeof(Guid)) return Guid.Parse(value.ToString());
             if (type == typeof(DateTime)) return DateTime.Parse(value.ToString());
             if (type.IsEnum) return Enum.ToObject(type, System.Convert.ToInt32(value));
             return System.Convert.ChangeType(value, type);
