@@ -57,14 +57,14 @@ namespace System.Data.SqlClient
 
         public SqlParameterCollection Parameters { get; }
         public int ExecuteNonQuery() => Inner.ExecuteNonQuery();
-        public object ExecuteScalar() => ReadValue(Inner.ExecuteScalar(), null);
+        public object ExecuteScalar() => Inner.ExecuteScalar();
         public IDataReader ExecuteReader() => Inner.ExecuteReader();
         public void Dispose() => Inner.Dispose();
 
         /// <summary>A stored value as SQL Server would hand it back for its declared column type.</summary>
         internal static object ReadValue(object value, string declaredType)
         {
-            if (value == null || value is DBNull || declaredType == null) return value;
+            if (value == null || value is DBNull) return value;
             var type = ColumnType(declaredType);
             if (type == typeof(object) || type == value.GetType()) return value;
             if (type == typeof(Guid)) return Guid.Parse(value.ToString());
