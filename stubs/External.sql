@@ -1,6 +1,16 @@
 -- Stand-in tables of the outside systems the project reads and writes (accounting, buy-and-sale, inventory).
 
 -- == accounting and buy-and-sale ==
+-- accounting: vouchers (sanad), their rows, cost centres and projects with their detail accounts
+CREATE TABLE Sanad (GSanadID UNIQUEIDENTIFIER PRIMARY KEY, FinancialYear INT, SanadNo NVARCHAR(20), SanadMosalsal INT, SanadDate NVARCHAR(10), SanadTime NVARCHAR(5),
+    SanadDesc NVARCHAR(500), SanadNote1 NVARCHAR(200), SanadNote2 NVARCHAR(200), SanadNote3 NVARCHAR(200), GOperID UNIQUEIDENTIFIER, OperKind INT, OperKindName NVARCHAR(100),
+    Status NVARCHAR(10), Count INT, CreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10), LastUpdatedBy UNIQUEIDENTIFIER, LastUpdatedDate NVARCHAR(10),
+    OkBy UNIQUEIDENTIFIER, OkDate NVARCHAR(10));
+CREATE TABLE Sanadrad (GSanadradID UNIQUEIDENTIFIER PRIMARY KEY, GSanadID UNIQUEIDENTIFIER, RowNo INT, GAccID UNIQUEIDENTIFIER, AccCode NVARCHAR(50), AccKind INT,
+    GSubDetailID UNIQUEIDENTIFIER, GSubDetailID5 UNIQUEIDENTIFIER, GSubDetailID6 UNIQUEIDENTIFIER, Debit DECIMAL(18,2), Credit DECIMAL(18,2), Description NVARCHAR(500));
+CREATE TABLE CenterProject (GID UNIQUEIDENTIFIER PRIMARY KEY, CenterProjectName NVARCHAR(200), GSubDetailID UNIQUEIDENTIFIER);
+-- buy-and-sale: branches with their detail accounts
+CREATE TABLE Branches (GBranchId UNIQUEIDENTIFIER PRIMARY KEY, BranchName NVARCHAR(200), GSubDetailID UNIQUEIDENTIFIER);
 
 -- == inventory ==
 -- the inventory system's masters the maintenance lookups read

@@ -6,7 +6,14 @@ namespace DORSANEX.AssetsDAL
     /// <summary>Opens and closes the connections to the company database; the host sets ConnectionString.</summary>
     public static class DorsanexConnectionManager
     {
-        public static string ConnectionString { get; set; }
+        private static string connectionString;
+
+        /// <summary>Also the stand-ins' of the outside systems, whose tables live in the same database.</summary>
+        public static string ConnectionString
+        {
+            get { return connectionString; }
+            set { connectionString = value; StandIns.ExternalDb.ConnectionString = value; }
+        }
 
         public static SqlConnection GetConnection(string DatabaseName = "")
         {

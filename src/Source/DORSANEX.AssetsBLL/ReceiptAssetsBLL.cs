@@ -143,7 +143,7 @@ namespace DORSANEX.AssetsBLL
                     ChattelsInfoDAL.DeleteByGReceiptAssetsID(ReceiptAssets.GReceiptAssetsID, nCon, nTran, DatabaseName);
                 ReceiptAssetsItemDAL.DeleteByGReceiptAssetsID(ReceiptAssets.GReceiptAssetsID, nCon, nTran, DatabaseName);
                 OtherCostAssetsDAL.DeleteByGRecieptAssetsId(ReceiptAssets.GReceiptAssetsID, nCon, nTran, DatabaseName);
-                ReceiptNahvePardakhtDAL.Delete(ReceiptAssets.GReceiptAssetsID, null, null, "");
+                ReceiptNahvePardakhtDAL.Delete(ReceiptAssets.GReceiptAssetsID, nCon, nTran, DatabaseName);
                 ReceiptAssetsDAL.Delete(ReceiptAssets.GReceiptAssetsID, GuCode, nCon, nTran, DatabaseName);
                 nTran.Commit();
                 nTran = null;

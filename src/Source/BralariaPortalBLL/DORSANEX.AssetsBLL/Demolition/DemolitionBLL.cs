@@ -5,9 +5,9 @@ using System.ComponentModel;
 
 using System.Transactions;
 using DORSANEX.CommonLibrary;
-using ArgessAccModel;
+using JalnovoAccModel;
 using DORSANEX.AssetsModel;
-using ArgessAccData;
+using JalnovoAccData;
 using DORSANEX.AssetsDAL;
 using System.Data;
 
@@ -31,7 +31,7 @@ namespace DORSANEX.AssetsBLL
             SanadModel SanadModel = SanadData.Select(GSanadID, null, null, "");
 
             if (SanadModel == null)
-                SanadModel = new ArgessAccModel.SanadModel();
+                SanadModel = new JalnovoAccModel.SanadModel();
             SanadModel.Count = 0;
             SanadModel.FinancialYear = Int32.Parse(year);
             SanadModel.GOperID = Guid.Empty;
@@ -53,7 +53,7 @@ namespace DORSANEX.AssetsBLL
 
             if (Algo == 1)
             {
-                List<ArgessAccModel.CenterProjectModel> LstCenterProjectModel = CenterBaseDAL.SelectAllCenterProject(default(Guid), null, null, "");
+                List<JalnovoAccModel.CenterProjectModel> LstCenterProjectModel = CenterBaseDAL.SelectAllCenterProject(default(Guid), null, null, "");
 
                 List<AssetsModel.ChattelsKindModel> LstChattelsKindModel = ChattelsKindDAL.SelectAllForSanad();
                 List<AssetsModel.AssetsDivisionModel> LstAssetsDivisionModel = AssetsDivisionDAL.SelectAll();
@@ -84,7 +84,7 @@ namespace DORSANEX.AssetsBLL
                             switch (item.Tafzil4Kind)
                             {
                                 case 2:
-                                    foreach (ArgessAccModel.CenterProjectModel ice in LstCenterProjectModel)
+                                    foreach (JalnovoAccModel.CenterProjectModel ice in LstCenterProjectModel)
                                     {
                                         if (ice.GID == detail.GcbID)
                                         {
@@ -111,7 +111,7 @@ namespace DORSANEX.AssetsBLL
                             switch (item.Tafzil5Kind)
                             {
                                 case 2:
-                                    foreach (ArgessAccModel.CenterProjectModel ice in LstCenterProjectModel)
+                                    foreach (JalnovoAccModel.CenterProjectModel ice in LstCenterProjectModel)
                                     {
                                         if (ice.GID == detail.GcbID)
                                         {
@@ -138,7 +138,7 @@ namespace DORSANEX.AssetsBLL
                             switch (item.Tafzil6Kind)
                             {
                                 case 2:
-                                    foreach (ArgessAccModel.CenterProjectModel ice in LstCenterProjectModel)
+                                    foreach (JalnovoAccModel.CenterProjectModel ice in LstCenterProjectModel)
                                     {
                                         if (ice.GID == detail.GcbID)
                                         {
@@ -182,7 +182,7 @@ namespace DORSANEX.AssetsBLL
                             switch (item.Tafzil4Kind)
                             {
                                 case 2:
-                                    foreach (ArgessAccModel.CenterProjectModel ice in LstCenterProjectModel)
+                                    foreach (JalnovoAccModel.CenterProjectModel ice in LstCenterProjectModel)
                                     {
                                         if (ice.GID == detail.GcbID)
                                         {
@@ -216,7 +216,7 @@ namespace DORSANEX.AssetsBLL
                             switch (item.Tafzil5Kind)
                             {
                                 case 2: //مرکز هزینه طرح
-                                    foreach (ArgessAccModel.CenterProjectModel ice in LstCenterProjectModel)
+                                    foreach (JalnovoAccModel.CenterProjectModel ice in LstCenterProjectModel)
                                     {
                                         if (ice.GID == detail.GcbID)
                                         {
@@ -243,7 +243,7 @@ namespace DORSANEX.AssetsBLL
                             switch (item.Tafzil6Kind)
                             {
                                 case 2:
-                                    foreach (ArgessAccModel.CenterProjectModel ice in LstCenterProjectModel)
+                                    foreach (JalnovoAccModel.CenterProjectModel ice in LstCenterProjectModel)
                                     {
                                         if (ice.GID == detail.GcbID)
                                         {

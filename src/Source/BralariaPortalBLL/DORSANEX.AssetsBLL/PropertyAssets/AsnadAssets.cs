@@ -5,13 +5,12 @@ using System.Collections.Generic;
 
 using DORSANEX.AssetsModel;
 using DORSANEX.AssetsDAL;
-using ArgessAccModel;
+using JalnovoAccModel;
 using System.Data.Common;
 using System.Data.SqlClient;
 using DORSANEX.CommonLibrary;
 using System.Transactions;
-using DORSANEX.AssetsDAL.Exceptions;
-using ArgessAccData;
+using JalnovoAccData;
 
 namespace DORSANEX.AssetsBLL
 {

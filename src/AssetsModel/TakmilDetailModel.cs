@@ -1,0 +1,9 @@
+using System;
+
+namespace DORSANEX.AssetsModel
+{
+    public class TakmilDetailModel
+    {
+        public Guid GOperID { get; set; }
+    }
+}
