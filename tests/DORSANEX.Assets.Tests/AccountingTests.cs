@@ -98,7 +98,7 @@ namespace DORSANEX.Assets.Tests
             read.lstReceiptAssetsItem.RemoveAll(i => i.KalaName == "van");
             read.lstOtherCostAssets.Add(new OtherCostAssetsModel { GMoinId = expense, Price = 100, Description = "carriage" });
             bll.Update(read, user, true);
-            Assert.Single(ChattelsInfoDAL.SelectAll().Where(c => c.GReceiptAssetsID == id));
+            Assert.Single(ChattelsInfoDAL.SelectAll(), c => c.GReceiptAssetsID == id);
             sanad = SanadData.Select(read.GSanadID);
             Assert.Equal((0m, 100m), Side(sanad, expense));
             Assert.Equal((0m, 400m), Side(sanad, receipt.GMoinId));
