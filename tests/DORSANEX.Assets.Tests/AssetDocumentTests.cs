@@ -9,27 +9,6 @@ namespace DORSANEX.Assets.Tests
     {
         private static readonly DateTime Registered = new DateTime(2026, 3, 21), Lettered = new DateTime(2026, 3, 22);
 
-        /// <summary>Insert, select, list (when the BLL has one), update (seen by select), delete (select gives null) through one BLL.</summary>
-        private static T Crud<T>(T row, Func<T, Guid> insert, Func<T, T> select, Func<List<T>> list, Action<T> update, Action<T> delete,
-            Action<T, Guid> setId, Action<T> change, Func<T, object> changed) where T : class, new()
-        {
-            Guid id = insert(row);
-            Assert.NotEqual(Guid.Empty, id);
-            T key = new T();
-            setId(key, id);
-            T read = select(key);
-            Assert.NotNull(read);
-            if (list != null) Assert.Single(list());
-            change(read);
-            update(read);
-            T updated = select(key);
-            Assert.Equal(changed(read), changed(updated));
-            delete(key);
-            Assert.Null(select(key));
-            if (list != null) Assert.Empty(list());
-            return updated;
-        }
-
         private static Guid Asset(string name, int status = 0)
         {
             return new ChattelsInfoBLL().Insert(new ChattelsInfoModel { ChattelsNo = name, ChattelsName = name, PlaqueNo = name, BuyPrice = 1000m, AssetsStatusCode = status });

@@ -7,25 +7,6 @@ namespace DORSANEX.Assets.Tests
 {
     public class MasterDataTests : DbTest
     {
-        /// <summary>Insert, select, list, update (seen by select), delete (select gives null) through one BLL.</summary>
-        private static void Crud<T>(T row, Func<T, Guid> insert, Func<T, T> select, Func<List<T>> list, Action<T> update, Action<T> delete,
-            Action<T, Guid> setId, Action<T> change, Func<T, object> changed) where T : class, new()
-        {
-            Guid id = insert(row);
-            Assert.NotEqual(Guid.Empty, id);
-            T key = new T();
-            setId(key, id);
-            T read = select(key);
-            Assert.NotNull(read);
-            Assert.Single(list());
-            change(read);
-            update(read);
-            Assert.Equal(changed(read), changed(select(key)));
-            delete(key);
-            Assert.Null(select(key));
-            Assert.Empty(list());
-        }
-
         [Fact]
         public void NamedListsKeepTheirRows()
         {
