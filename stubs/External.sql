@@ -34,3 +34,5 @@ CREATE TABLE OrderStock (GOrderStockID UNIQUEIDENTIFIER PRIMARY KEY, GInvID UNIQ
     FinancialYear INT, Description NVARCHAR(500), GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10));
 CREATE TABLE OrderStockItems (GOrderStockItemsID UNIQUEIDENTIFIER PRIMARY KEY, GOrderStockID UNIQUEIDENTIFIER, GKalaID UNIQUEIDENTIFIER, GKalaSerialID UNIQUEIDENTIFIER,
     Quantity DECIMAL(18,3), UnitPrice DECIMAL(18,2));
+-- the users' rights on inventories (the issue lookups of the maintenance operations read them)
+CREATE TABLE UserInventory (GUserID UNIQUEIDENTIFIER, GInvID UNIQUEIDENTIFIER, PRIMARY KEY (GUserID, GInvID));

@@ -580,9 +580,9 @@ namespace DORSANEX.AssetsBLL
                     sqlcon,
                     sqlTran);
 
-                foreach (MaintenanceStockLinkModel link in existingLinks)
+                foreach (MaintenanceStockLinkModel existingLink in existingLinks)
                 {
-                    if (link.StockOperationTypeCode == 1 && link.GReceiptStockID != Guid.Empty)
+                    if (existingLink.StockOperationTypeCode == 1 && existingLink.GReceiptStockID != Guid.Empty)
                     {
                         throw new InvalidOperationException("برای این قطعه قبلاً رسید بازکردن/تحویل ثبت شده است.");
                     }
