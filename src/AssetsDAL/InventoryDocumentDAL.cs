@@ -12,7 +12,7 @@ namespace DORSANEX.AssetsDAL
     internal static class InventoryDocumentDAL
     {
         /// <summary>Every stock movement: receipts and transfers in count plus, transfers out and issues minus.</summary>
-        private const string Movements =
+        internal const string Movements =
             "SELECT h.GInvID, d.GKalaID, d.GKalaSerialID, d.Quantity, h.FinancialYear FROM ReceiptStock h JOIN ReceiptStockItems d ON d.GReceiptStockID = h.GReceiptStockID"
             + " UNION ALL SELECT h.GToInvID, d.GKalaID, d.GKalaSerialID, d.Quantity, h.FinancialYear FROM TransferStock h JOIN TransferStockItems d ON d.GTransferID = h.GTransferID"
             + " UNION ALL SELECT h.GFromInvID, d.GKalaID, d.GKalaSerialID, -d.Quantity, h.FinancialYear FROM TransferStock h JOIN TransferStockItems d ON d.GTransferID = h.GTransferID"

@@ -27,11 +27,9 @@ namespace DORSANEX.AssetsDAL
         /// <summary>The kala's serials with their balance in the inventory up to the year; only those in stock when requireStock.</summary>
         public static List<MaintenanceUsedPartSerialLookupModel> SelectSerials(Guid GCompanyID, int FinancialYear, Guid GInvID, Guid GKalaID, bool requireStock, SqlConnection sqlcon = null, SqlTransaction sqlTran = null)
         {
-            List<MaintenanceUsedPartSerialLookupModel> serials = SqlHelper.Query<MaintenanceUsedPartSerialLookupModel>(
-                "SELECT GKalaSerialID, GKalaID, SerialNo FROM KalaSerial WHERE GKalaID = @GKalaID ORDER BY SerialNo", new { GKalaID }, sqlcon, sqlTran);
-            foreach (MaintenanceUsedPartSerialLookupModel serial in serials)
-                serial.Balance = InventoryDocumentDAL.Balance("m.GInvID = @GInvID AND m.GKalaSerialID = @GKalaSerialID AND m.FinancialYear <= @FinancialYear",
-                    new { GInvID, serial.GKalaSerialID, FinancialYear }, sqlcon, sqlTran);
+            List<MaintenanceUsedPartSerialLookupModel> serials = SqlHelper.Query<MaintenanceUsedPartSerialLookupModel>("SELECT s.GKalaSerialID, s.GKalaID, s.SerialNo, COALESCE(SUM(m.Quantity), 0) AS Balance"
+                + " FROM KalaSerial s LEFT JOIN (" + InventoryDocumentDAL.Movements + ") m ON m.GKalaSerialID = s.GKalaSerialID AND m.GInvID = @GInvID AND m.FinancialYear <= @FinancialYear"
+                + " WHERE s.GKalaID = @GKalaID GROUP BY s.GKalaSerialID, s.GKalaID, s.SerialNo ORDER BY s.SerialNo", new { GInvID, GKalaID, FinancialYear }, sqlcon, sqlTran);
             return requireStock ? serials.Where(s => s.Balance > 0).ToList() : serials;
         }
 

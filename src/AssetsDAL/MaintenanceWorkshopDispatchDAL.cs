@@ -8,7 +8,7 @@ namespace DORSANEX.AssetsDAL
     /// <summary>Sending a repair subject to a workshop: the transfer of a part to the workshop inventory, the exit of a fixed asset.</summary>
     public static class MaintenanceWorkshopDispatchDAL
     {
-        /// <summary>Columns of a repair order item with its order number, for the operation lists.</summary>
+        /// <summary>SELECT of a repair order item's columns with its order number and serial rule, for the operation lists.</summary>
         internal const string ItemColumns = "SELECT i.GCompanyID, i.GMaintenanceRepairOrderItemID, i.GMaintenanceRepairOrderID, o.RepairOrderNo, i.GKalaID, i.GKalaSerialID, i.SerialNo, k.SerialForce,"
             + " i.GChattelsID, i.GSourceChattelsID, i.Quantity, i.DecisionCode, i.EstimatedCost, i.GMaintenanceRepairTypeID";
         internal const string ItemFrom = " FROM MaintenanceRepairOrderItem i JOIN MaintenanceRepairOrder o ON o.GMaintenanceRepairOrderID = i.GMaintenanceRepairOrderID"
