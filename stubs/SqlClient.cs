@@ -90,13 +90,6 @@ namespace System.Data.SqlClient
         private readonly SqlCommand command;
         public SqlDataAdapter(SqlCommand selectCommand) { command = selectCommand; }
 
-        public int Fill(DataSet dataSet)
-        {
-            var table = new DataTable("Table");
-            dataSet.Tables.Add(table);
-            return Fill(table);
-        }
-
         public int Fill(DataTable table)
         {
             using var reader = command.Inner.ExecuteReader();

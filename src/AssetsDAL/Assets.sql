@@ -74,7 +74,7 @@ CREATE TABLE ReceiptNahvePardakht (GReceiptNahvePardakhtID UNIQUEIDENTIFIER PRIM
 
 -- == maintenance ==
 -- company configuration
-CREATE TABLE MaintenanceSetting (GMaintenanceSettingID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER UNIQUE, GRemovedPartInvID UNIQUEIDENTIFIER, GWorkshopInvID UNIQUEIDENTIFIER,
+CREATE TABLE MaintenanceSetting (GMaintenanceSettingID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GRemovedPartInvID UNIQUEIDENTIFIER, GWorkshopInvID UNIQUEIDENTIFIER,
     GRepairedPartInvID UNIQUEIDENTIFIER, GScrapInvID UNIQUEIDENTIFIER, RemovedPartReciveKindCode INT, InstallOrderKindCode INT, RepairConsumeOrderKindCode INT, ScrapOrderKindCode INT, RepairOrderPrefix NVARCHAR(10));
 CREATE TABLE MaintenanceStatus (GMaintenanceStatusID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, StatusTypeCode TINYINT, StatusCode INT, StatusTitle NVARCHAR(200), DisplayOrder INT);
 CREATE TABLE MaintenanceStatusTransition (GMaintenanceStatusTransitionID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, StatusTypeCode TINYINT, FromStatusCode INT, ToStatusCode INT, OperationCode INT);
@@ -83,11 +83,11 @@ CREATE TABLE MaintenanceWorkshop (GMaintenanceWorkshopID UNIQUEIDENTIFIER PRIMAR
 CREATE TABLE MaintenanceFailureType (GMaintenanceFailureTypeID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, FailureTypeCode NVARCHAR(50), FailureTypeTitle NVARCHAR(200), DisplayOrder INT, IsActive BIT);
 CREATE TABLE MaintenanceRepairType (GMaintenanceRepairTypeID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, RepairTypeCode NVARCHAR(50), RepairTypeTitle NVARCHAR(200), RepairCategoryCode TINYINT, DisplayOrder INT, IsActive BIT);
 CREATE TABLE MaintenanceKalaSetting (GMaintenanceKalaSettingID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GKalaID UNIQUEIDENTIFIER, MaxRepairCount INT, MaxRepairCost DECIMAL(18,2),
-    DefaultWarrantyDays INT, IsActive BIT, UNIQUE (GCompanyID, GKalaID));
+    DefaultWarrantyDays INT, IsActive BIT);
 CREATE TABLE MaintenanceAssetMachineLink (GMaintenanceAssetMachineLinkID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GChattelsID UNIQUEIDENTIFIER, GMachineID UNIQUEIDENTIFIER, IsActive BIT);
 -- repair orders and their items (one item = one repair case)
 CREATE TABLE MaintenanceRepairOrder (GMaintenanceRepairOrderID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, RepairOrderNo NVARCHAR(20), RepairOrderDate NVARCHAR(10), FinancialYear INT, StatusCode INT,
-    GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10), GLastUpdatedBy UNIQUEIDENTIFIER, LastUpdatedDate NVARCHAR(10), UNIQUE (GCompanyID, FinancialYear, RepairOrderNo));
+    GCreatedBy UNIQUEIDENTIFIER, CreatedDate NVARCHAR(10), GLastUpdatedBy UNIQUEIDENTIFIER, LastUpdatedDate NVARCHAR(10));
 CREATE TABLE MaintenanceRepairOrderItem (GMaintenanceRepairOrderItemID UNIQUEIDENTIFIER PRIMARY KEY, GCompanyID UNIQUEIDENTIFIER, GMaintenanceRepairOrderID UNIQUEIDENTIFIER, MaintenanceSubjectTypeCode TINYINT,
     GKalaID UNIQUEIDENTIFIER, GKalaSerialID UNIQUEIDENTIFIER, SerialNo NVARCHAR(100), GChattelsID UNIQUEIDENTIFIER, GSourceChattelsID UNIQUEIDENTIFIER, Quantity DECIMAL(18,3), CurrentStatusCode INT, DecisionCode INT,
     GMaintenanceRepairTypeID UNIQUEIDENTIFIER, EstimatedCost DECIMAL(18,2), ActualCost DECIMAL(18,2), WarrantyUntil NVARCHAR(10), FinalDescription NVARCHAR(1000),

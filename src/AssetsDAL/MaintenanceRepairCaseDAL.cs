@@ -38,6 +38,7 @@ namespace DORSANEX.AssetsDAL
             item.LstMaintenanceAssetOperationLink = MaintenanceAssetOperationLinkDAL.SelectByRepairOrderItem(companyID, itemID, sqlcon, sqlTran);
             item.LstMaintenanceStatusHistory = MaintenanceStatusHistoryDAL.SelectByRepairOrderItem(companyID, itemID, sqlcon, sqlTran);
             item.LstMaintenanceAttachment = MaintenanceAttachmentDAL.SelectByRepairOrderItem(companyID, itemID, sqlcon, sqlTran);
+            item.LstMaintenanceAssetPartInstallation = MaintenanceAssetPartInstallationDAL.SelectAll(companyID, sqlcon, sqlTran).FindAll(x => x.GMaintenanceRepairOrderItemID == itemID);
             return model;
         }
     }

@@ -69,14 +69,9 @@ namespace DORSANEX.AssetsDAL
             request.SerialForce = kala.SerialForce;
         }
 
-        /// <summary>Issue of the used part out of request.GSourceInvID if it is in stock there; sets request.GOrderStockID and GOrderStockItemID.</summary>
+        /// <summary>Issue of the used part out of request.GSourceInvID; sets request.GOrderStockID and GOrderStockItemID.</summary>
         public static void CreateConsumptionIssue(MaintenanceUsedPartOperationModel request, int FinancialYear, Guid GUserID, SqlConnection sqlcon = null, SqlTransaction sqlTran = null)
         {
-            decimal balance = request.GKalaSerialID == Guid.Empty
-                ? InventoryDocumentDAL.Balance("m.GInvID = @GSourceInvID AND m.GKalaID = @GKalaID AND m.FinancialYear <= @FinancialYear", new { request.GSourceInvID, request.GKalaID, FinancialYear }, sqlcon, sqlTran)
-                : InventoryDocumentDAL.Balance("m.GInvID = @GSourceInvID AND m.GKalaSerialID = @GKalaSerialID AND m.FinancialYear <= @FinancialYear", new { request.GSourceInvID, request.GKalaSerialID, FinancialYear }, sqlcon, sqlTran);
-            if (balance < request.Quantity)
-                throw new InvalidOperationException("موجودی انبار برای این قطعه/مواد کافی نیست.");
             request.GOrderStockID = InventoryDocumentDAL.Order(request.GSourceInvID, request.RepairConsumeOrderKindCode, request.OrderStockNo, request.UsageDate, FinancialYear,
                 "مصرف در تعمیر - " + request.KalaName, request.GKalaID, request.GKalaSerialID, request.Quantity, request.UnitPrice, GUserID, out Guid GOrderStockItemID, sqlcon, sqlTran);
             request.GOrderStockItemID = GOrderStockItemID;

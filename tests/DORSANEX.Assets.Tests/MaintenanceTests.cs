@@ -9,23 +9,6 @@ namespace DORSANEX.Assets.Tests
     {
         private static readonly Guid Co = Guid.NewGuid();
 
-        /// <summary>Insert, select, company list, update (seen by select), delete (select gives null) through one BLL.</summary>
-        private static void Crud<T>(T row, Func<T, Guid> insert, Func<Guid, T> select, Func<List<T>> list, Action<T> update, Action<Guid> delete,
-            Action<T> change, Func<T, object> changed) where T : class
-        {
-            Guid id = insert(row);
-            Assert.NotEqual(Guid.Empty, id);
-            T read = select(id);
-            Assert.NotNull(read);
-            Assert.Single(list());
-            change(read);
-            update(read);
-            Assert.Equal(changed(read), changed(select(id)));
-            delete(id);
-            Assert.Null(select(id));
-            Assert.Empty(list());
-        }
-
         private static Guid NewOrder(string no, string date = "1405/01/10", int year = 1405)
         {
             return new MaintenanceRepairOrderBLL().Insert(new MaintenanceRepairOrderModel { GCompanyID = Co, RepairOrderNo = no, RepairOrderDate = date, FinancialYear = year });
@@ -44,7 +27,7 @@ namespace DORSANEX.Assets.Tests
             Func<MaintenanceSettingModel> setting = () => new MaintenanceSettingModel { GCompanyID = Co, GRemovedPartInvID = inv, GWorkshopInvID = Guid.NewGuid(), GRepairedPartInvID = Guid.NewGuid(),
                 GScrapInvID = Guid.NewGuid(), RemovedPartReciveKindCode = 3, InstallOrderKindCode = 5, RepairConsumeOrderKindCode = 5, ScrapOrderKindCode = 5, RepairOrderPrefix = "RO" };
             var bll = new MaintenanceSettingBLL();
-            Crud(setting(), m => bll.Insert(m), id => bll.Select(id), () => bll.SelectAll(Co), m => bll.Update(m), id => bll.Delete(id),
+            Crud(setting(), m => bll.Insert(m), k => bll.Select(k), () => bll.SelectAll(Co), m => bll.Update(m), k => bll.Delete(k), (k, id) => k.GMaintenanceSettingID = id,
                 m => m.ScrapOrderKindCode = 6, m => m.ScrapOrderKindCode);
 
             Guid settingID = bll.Insert(setting());
@@ -59,7 +42,7 @@ namespace DORSANEX.Assets.Tests
         {
             var statuses = new MaintenanceStatusBLL();
             Crud(new MaintenanceStatusModel { GCompanyID = Co, StatusTypeCode = 1, StatusCode = 10, StatusTitle = "initial" },
-                m => statuses.Insert(m), id => statuses.Select(id), () => statuses.SelectAll(Co), m => statuses.Update(m), id => statuses.Delete(id),
+                m => statuses.Insert(m), k => statuses.Select(k), () => statuses.SelectAll(Co), m => statuses.Update(m), k => statuses.Delete(k), (k, id) => k.GMaintenanceStatusID = id,
                 m => m.StatusTitle = "registered", m => m.StatusTitle);
             statuses.Insert(new MaintenanceStatusModel { GCompanyID = Co, StatusTypeCode = 1, StatusCode = 30, StatusTitle = "waiting for inspection", DisplayOrder = 2 });
             statuses.Insert(new MaintenanceStatusModel { GCompanyID = Co, StatusTypeCode = 1, StatusCode = 20, StatusTitle = "waiting for removal", DisplayOrder = 1 });
@@ -68,7 +51,7 @@ namespace DORSANEX.Assets.Tests
             var transitions = new MaintenanceStatusTransitionBLL();
             Func<int, int, int, MaintenanceStatusTransitionModel> edge = (from, to, op) =>
                 new MaintenanceStatusTransitionModel { GCompanyID = Co, StatusTypeCode = 1, FromStatusCode = from, ToStatusCode = to, OperationCode = op };
-            Crud(edge(20, 30, 202), m => transitions.Insert(m), id => transitions.Select(id), () => transitions.SelectAll(Co), m => transitions.Update(m), id => transitions.Delete(id),
+            Crud(edge(20, 30, 202), m => transitions.Insert(m), k => transitions.Select(k), () => transitions.SelectAll(Co), m => transitions.Update(m), k => transitions.Delete(k), (k, id) => k.GMaintenanceStatusTransitionID = id,
                 m => m.ToStatusCode = 40, m => m.ToStatusCode);
             transitions.Insert(edge(20, 30, 202));
             transitions.Insert(edge(30, 140, 203));
@@ -84,7 +67,7 @@ namespace DORSANEX.Assets.Tests
             var workshops = new MaintenanceWorkshopBLL();
             Func<string, bool, MaintenanceWorkshopModel> workshop = (code, active) =>
                 new MaintenanceWorkshopModel { GCompanyID = Co, WorkshopCode = code, WorkshopName = "garage", WorkshopTypeCode = 2, GSubDetailID = Guid.NewGuid(), IsActive = active };
-            Crud(workshop("W1", true), m => workshops.Insert(m), id => workshops.Select(id), () => workshops.SelectAll(Co), m => workshops.Update(m), id => workshops.Delete(id),
+            Crud(workshop("W1", true), m => workshops.Insert(m), k => workshops.Select(k), () => workshops.SelectAll(Co), m => workshops.Update(m), k => workshops.Delete(k), (k, id) => k.GMaintenanceWorkshopID = id,
                 m => m.DefaultRepairDays = 7, m => m.DefaultRepairDays);
             workshops.Insert(workshop("W1", true));
             workshops.Insert(workshop("W2", false));
@@ -93,7 +76,7 @@ namespace DORSANEX.Assets.Tests
             var failures = new MaintenanceFailureTypeBLL();
             Func<string, bool, MaintenanceFailureTypeModel> failure = (code, active) =>
                 new MaintenanceFailureTypeModel { GCompanyID = Co, FailureTypeCode = code, FailureTypeTitle = "leak", IsActive = active };
-            Crud(failure("F1", true), m => failures.Insert(m), id => failures.Select(id), () => failures.SelectAll(Co), m => failures.Update(m), id => failures.Delete(id),
+            Crud(failure("F1", true), m => failures.Insert(m), k => failures.Select(k), () => failures.SelectAll(Co), m => failures.Update(m), k => failures.Delete(k), (k, id) => k.GMaintenanceFailureTypeID = id,
                 m => m.FailureTypeTitle = "noise", m => m.FailureTypeTitle);
             failures.Insert(failure("F1", true));
             failures.Insert(failure("F2", false));
@@ -102,7 +85,7 @@ namespace DORSANEX.Assets.Tests
             var repairs = new MaintenanceRepairTypeBLL();
             Func<string, bool, MaintenanceRepairTypeModel> repair = (code, active) =>
                 new MaintenanceRepairTypeModel { GCompanyID = Co, RepairTypeCode = code, RepairTypeTitle = "overhaul", RepairCategoryCode = 2, IsActive = active };
-            Crud(repair("R1", true), m => repairs.Insert(m), id => repairs.Select(id), () => repairs.SelectAll(Co), m => repairs.Update(m), id => repairs.Delete(id),
+            Crud(repair("R1", true), m => repairs.Insert(m), k => repairs.Select(k), () => repairs.SelectAll(Co), m => repairs.Update(m), k => repairs.Delete(k), (k, id) => k.GMaintenanceRepairTypeID = id,
                 m => m.RepairCategoryCode = 5, m => m.RepairCategoryCode);
             repairs.Insert(repair("R1", true));
             repairs.Insert(repair("R2", false));
@@ -111,7 +94,7 @@ namespace DORSANEX.Assets.Tests
             var kalaSettings = new MaintenanceKalaSettingBLL();
             Func<Guid, bool, MaintenanceKalaSettingModel> kalaSetting = (kala, active) =>
                 new MaintenanceKalaSettingModel { GCompanyID = Co, GKalaID = kala, MaxRepairCount = 3, MaxRepairCost = 5000000m, IsActive = active };
-            Crud(kalaSetting(Guid.NewGuid(), true), m => kalaSettings.Insert(m), id => kalaSettings.Select(id), () => kalaSettings.SelectAll(Co), m => kalaSettings.Update(m), id => kalaSettings.Delete(id),
+            Crud(kalaSetting(Guid.NewGuid(), true), m => kalaSettings.Insert(m), k => kalaSettings.Select(k), () => kalaSettings.SelectAll(Co), m => kalaSettings.Update(m), k => kalaSettings.Delete(k), (k, id) => k.GMaintenanceKalaSettingID = id,
                 m => m.MaxRepairCost = 750000.50m, m => m.MaxRepairCost);
             Guid pump = Guid.NewGuid();
             Guid pumpSetting = kalaSettings.Insert(kalaSetting(pump, true));
@@ -125,7 +108,7 @@ namespace DORSANEX.Assets.Tests
         {
             var orders = new MaintenanceRepairOrderBLL();
             Crud(new MaintenanceRepairOrderModel { GCompanyID = Co, RepairOrderNo = "RO1", RepairOrderDate = "1405/01/10", FinancialYear = 1405 },
-                m => orders.Insert(m), id => orders.Select(id), () => orders.SelectAll(Co), m => orders.Update(m), id => orders.Delete(id),
+                m => orders.Insert(m), k => orders.Select(k.GMaintenanceRepairOrderID), () => orders.SelectAll(Co), m => orders.Update(m), k => orders.Delete(k.GMaintenanceRepairOrderID), (k, id) => k.GMaintenanceRepairOrderID = id,
                 m => m.RepairOrderDate = "1405/01/11", m => m.RepairOrderDate);
 
             Guid user = Guid.NewGuid();
@@ -141,7 +124,7 @@ namespace DORSANEX.Assets.Tests
             Guid kala = Guid.NewGuid(), serial = Guid.NewGuid(), chattels = Guid.NewGuid();
             SqlHelper.Execute("INSERT INTO Kala VALUES (@kala, 'K1', 'pump', 1); INSERT INTO KalaSerial VALUES (@serial, @kala, 'SN-1')", new { kala, serial });
             var items = new MaintenanceRepairOrderItemBLL();
-            Crud(Part(order, kala, serial), m => items.Insert(m), id => items.Select(id), () => items.SelectAll(Co), m => items.Update(m), id => items.Delete(id),
+            Crud(Part(order, kala, serial), m => items.Insert(m), k => items.Select(k.GMaintenanceRepairOrderItemID), () => items.SelectAll(Co), m => items.Update(m), k => items.Delete(k.GMaintenanceRepairOrderItemID), (k, id) => k.GMaintenanceRepairOrderItemID = id,
                 m => m.CurrentStatusCode = 30, m => m.CurrentStatusCode);
             Guid part = items.Insert(Part(order, kala, serial));
             Guid asset = items.Insert(new MaintenanceRepairOrderItemModel { GCompanyID = Co, GMaintenanceRepairOrderID = order, MaintenanceSubjectTypeCode = 2, GChattelsID = chattels, Quantity = 1, CurrentStatusCode = 30 });
@@ -162,7 +145,7 @@ namespace DORSANEX.Assets.Tests
             Func<int, MaintenanceRepairAttemptModel> attemptNo = no =>
                 new MaintenanceRepairAttemptModel { GCompanyID = Co, GMaintenanceRepairOrderItemID = item, AttemptNo = no, RepairLocationTypeCode = 1, StatusCode = 70 };
             Assert.Equal(1, attempts.GetNextAttemptNo(Co, item));
-            Crud(attemptNo(1), m => attempts.Insert(m), id => attempts.Select(id), () => attempts.SelectAll(Co), m => attempts.Update(m), id => attempts.Delete(id),
+            Crud(attemptNo(1), m => attempts.Insert(m), k => attempts.Select(k), () => attempts.SelectAll(Co), m => attempts.Update(m), k => attempts.Delete(k), (k, id) => k.GMaintenanceRepairAttemptID = id,
                 m => m.ActualCost = 1250000m, m => m.ActualCost);
             attempts.Insert(attemptNo(2));
             Guid attempt = attempts.Insert(attemptNo(1));
@@ -172,7 +155,7 @@ namespace DORSANEX.Assets.Tests
             var inspections = new MaintenanceInspectionBLL();
             Func<Guid, MaintenanceInspectionModel> inspection = onAttempt =>
                 new MaintenanceInspectionModel { GCompanyID = Co, GMaintenanceRepairOrderItemID = item, GMaintenanceRepairAttemptID = onAttempt, InspectionTypeCode = 2, InspectionResultCode = 1 };
-            Crud(inspection(attempt), m => inspections.Insert(m), id => inspections.Select(id), () => inspections.SelectAll(Co), m => inspections.Update(m), id => inspections.Delete(id),
+            Crud(inspection(attempt), m => inspections.Insert(m), k => inspections.Select(k), () => inspections.SelectAll(Co), m => inspections.Update(m), k => inspections.Delete(k), (k, id) => k.GMaintenanceInspectionID = id,
                 m => m.AssetCounter = 1520.5m, m => m.AssetCounter);
             inspections.Insert(inspection(attempt));
             inspections.Insert(inspection(Guid.Empty));
@@ -182,7 +165,7 @@ namespace DORSANEX.Assets.Tests
             var costs = new MaintenanceRepairCostBLL();
             Func<Guid, MaintenanceRepairCostModel> cost = onAttempt =>
                 new MaintenanceRepairCostModel { GCompanyID = Co, GMaintenanceRepairOrderItemID = item, GMaintenanceRepairAttemptID = onAttempt, CostTypeCode = 6, Amount = 800000m };
-            Crud(cost(attempt), m => costs.Insert(m), id => costs.Select(id), () => costs.SelectAll(Co), m => costs.Update(m), id => costs.Delete(id),
+            Crud(cost(attempt), m => costs.Insert(m), k => costs.Select(k), () => costs.SelectAll(Co), m => costs.Update(m), k => costs.Delete(k), (k, id) => k.GMaintenanceRepairCostID = id,
                 m => m.Amount = 950000.25m, m => m.Amount);
             costs.Insert(cost(attempt));
             costs.Insert(cost(Guid.Empty));
@@ -192,7 +175,7 @@ namespace DORSANEX.Assets.Tests
             var usedParts = new MaintenanceRepairUsedPartBLL();
             Func<Guid, MaintenanceRepairUsedPartModel> usedPart = onAttempt =>
                 new MaintenanceRepairUsedPartModel { GCompanyID = Co, GMaintenanceRepairOrderItemID = item, GMaintenanceRepairAttemptID = onAttempt, GKalaID = Guid.NewGuid(), Quantity = 2, SourceTypeCode = 1 };
-            Crud(usedPart(attempt), m => usedParts.Insert(m), id => usedParts.Select(id), () => usedParts.SelectAll(Co), m => usedParts.Update(m), id => usedParts.Delete(id),
+            Crud(usedPart(attempt), m => usedParts.Insert(m), k => usedParts.Select(k), () => usedParts.SelectAll(Co), m => usedParts.Update(m), k => usedParts.Delete(k), (k, id) => k.GMaintenanceRepairUsedPartID = id,
                 m => m.Quantity = 1.5m, m => m.Quantity);
             usedParts.Insert(usedPart(attempt));
             usedParts.Insert(usedPart(Guid.Empty));
@@ -209,7 +192,7 @@ namespace DORSANEX.Assets.Tests
             var stockLinks = new MaintenanceStockLinkBLL();
             Func<MaintenanceStockLinkModel> stockLink = () =>
                 new MaintenanceStockLinkModel { GCompanyID = Co, GMaintenanceRepairOrderID = order, GMaintenanceRepairOrderItemID = item, StockOperationTypeCode = 1, GReceiptStockID = Guid.NewGuid() };
-            Crud(stockLink(), m => stockLinks.Insert(m), id => stockLinks.Select(id), () => stockLinks.SelectAll(Co), m => stockLinks.Update(m), id => stockLinks.Delete(id),
+            Crud(stockLink(), m => stockLinks.Insert(m), k => stockLinks.Select(k), () => stockLinks.SelectAll(Co), m => stockLinks.Update(m), k => stockLinks.Delete(k), (k, id) => k.GMaintenanceStockLinkID = id,
                 m => m.StockOperationTypeCode = 7, m => m.StockOperationTypeCode);
             stockLinks.Insert(stockLink());
             Assert.Single(stockLinks.SelectByRepairOrder(Co, order));
@@ -218,7 +201,7 @@ namespace DORSANEX.Assets.Tests
             var assetLinks = new MaintenanceAssetOperationLinkBLL();
             Func<MaintenanceAssetOperationLinkModel> assetLink = () => new MaintenanceAssetOperationLinkModel { GCompanyID = Co, GMaintenanceRepairOrderID = order,
                 GMaintenanceRepairOrderItemID = item, GChattelsID = chattels, GAssetOperationID = Guid.NewGuid(), AssetOperationTypeCode = 1 };
-            Crud(assetLink(), m => assetLinks.Insert(m), id => assetLinks.Select(id), () => assetLinks.SelectAll(Co), m => assetLinks.Update(m), id => assetLinks.Delete(id),
+            Crud(assetLink(), m => assetLinks.Insert(m), k => assetLinks.Select(k), () => assetLinks.SelectAll(Co), m => assetLinks.Update(m), k => assetLinks.Delete(k), (k, id) => k.GMaintenanceAssetOperationLinkID = id,
                 m => m.AssetOperationTypeCode = 2, m => m.AssetOperationTypeCode);
             assetLinks.Insert(assetLink());
             Assert.Single(assetLinks.SelectByRepairOrder(Co, order));
@@ -227,7 +210,7 @@ namespace DORSANEX.Assets.Tests
             var attachments = new MaintenanceAttachmentBLL();
             Func<Guid, Guid, MaintenanceAttachmentModel> attachment = (onItem, onAttempt) => new MaintenanceAttachmentModel { GCompanyID = Co, GMaintenanceRepairOrderID = order,
                 GMaintenanceRepairOrderItemID = onItem, GMaintenanceRepairAttemptID = onAttempt, FileName = "invoice.pdf", FilePath = "/files/invoice.pdf" };
-            Crud(attachment(item, attempt), m => attachments.Insert(m), id => attachments.Select(id), () => attachments.SelectAll(Co), m => attachments.Update(m), id => attachments.Delete(id),
+            Crud(attachment(item, attempt), m => attachments.Insert(m), k => attachments.Select(k), () => attachments.SelectAll(Co), m => attachments.Update(m), k => attachments.Delete(k), (k, id) => k.GMaintenanceAttachmentID = id,
                 m => m.FileName = "photo.jpg", m => m.FileName);
             attachments.Insert(attachment(item, attempt));
             attachments.Insert(attachment(item, Guid.Empty));
@@ -247,7 +230,7 @@ namespace DORSANEX.Assets.Tests
             var installations = new MaintenanceAssetPartInstallationBLL();
             Func<string, bool, MaintenanceAssetPartInstallationModel> installation = (date, current) => new MaintenanceAssetPartInstallationModel { GCompanyID = Co,
                 GChattelsID = chattels, GKalaID = Guid.NewGuid(), GKalaSerialID = serial, SerialNo = "SN-1", InstallDate = date, IsCurrent = current };
-            Crud(installation("1404/01/01", true), m => installations.Insert(m), id => installations.Select(id), () => installations.SelectAll(Co), m => installations.Update(m), id => installations.Delete(id),
+            Crud(installation("1404/01/01", true), m => installations.Insert(m), k => installations.Select(k), () => installations.SelectAll(Co), m => installations.Update(m), k => installations.Delete(k), (k, id) => k.GMaintenanceAssetPartInstallationID = id,
                 m => m.IsCurrent = false, m => m.IsCurrent);
             installations.Insert(installation("1405/01/01", true));
             installations.Insert(installation("1404/01/01", false));
@@ -264,7 +247,7 @@ namespace DORSANEX.Assets.Tests
             var links = new MaintenanceAssetMachineLinkBLL();
             Func<Guid, Guid, MaintenanceAssetMachineLinkModel> link = (asset, machine) =>
                 new MaintenanceAssetMachineLinkModel { GCompanyID = Co, GChattelsID = asset, GMachineID = machine, IsActive = true };
-            Crud(link(chattels, press), m => links.Insert(m), id => links.Select(id), () => links.SelectAll(Co), m => links.Update(m), id => links.Delete(id),
+            Crud(link(chattels, press), m => links.Insert(m), k => links.Select(k), () => links.SelectAll(Co), m => links.Update(m), k => links.Delete(k), (k, id) => k.GMaintenanceAssetMachineLinkID = id,
                 m => m.IsActive = false, m => m.IsActive);
 
             Guid linkID = links.Insert(link(chattels, press));
@@ -288,6 +271,8 @@ namespace DORSANEX.Assets.Tests
             Guid assetItem = items.Insert(new MaintenanceRepairOrderItemModel { GCompanyID = Co, GMaintenanceRepairOrderID = first, MaintenanceSubjectTypeCode = 2, GChattelsID = truck, Quantity = 1, CurrentStatusCode = 30 });
             items.Insert(Part(second, kala, Guid.NewGuid()));
             new MaintenanceRepairAttemptBLL().Insert(new MaintenanceRepairAttemptModel { GCompanyID = Co, GMaintenanceRepairOrderItemID = assetItem, AttemptNo = 1, RepairLocationTypeCode = 1 });
+            foreach (Guid onItem in new[] { assetItem, Guid.NewGuid() })
+                new MaintenanceAssetPartInstallationBLL().Insert(new MaintenanceAssetPartInstallationModel { GCompanyID = Co, GChattelsID = truck, GKalaID = kala, GMaintenanceRepairOrderItemID = onItem, IsCurrent = true });
 
             var cases = new MaintenanceRepairCaseBLL();
             List<MaintenanceRepairCaseListModel> list = cases.SelectAll(Co);
@@ -300,6 +285,7 @@ namespace DORSANEX.Assets.Tests
             Assert.Equal("RO1", one.Order.RepairOrderNo);
             Assert.Equal(truck, one.Item.GChattelsID);
             Assert.Single(one.Item.LstMaintenanceRepairAttempt);
+            Assert.Equal(assetItem, one.Item.LstMaintenanceAssetPartInstallation.Single().GMaintenanceRepairOrderItemID);
             Assert.Null(cases.Select(Co, second, assetItem));
             Assert.Throws<InvalidOperationException>(() => cases.SelectAll(Guid.Empty));
         }

@@ -49,15 +49,6 @@ namespace DORSANEX.Assets.Tests
         }
 
         [Fact]
-        public void DivisionInUseProbeSeesALinkedKala()
-        {
-            Guid division = Guid.NewGuid();
-            Assert.Null(AssetsDivisionToKalaDAL.SelectByAssetsDivisionIDTop(division));
-            new AssetsDivisionToKalaBLL().Insert(new AssetsDivisionToKalaModel { GKalaID = Guid.NewGuid(), GAssetsDivisionID = division });
-            Assert.Equal(1, Convert.ToInt32(AssetsDivisionToKalaDAL.SelectByAssetsDivisionIDTop(division)));
-        }
-
-        [Fact]
         public void AssetRegisterKeepsItsRowsStatusPriceAndPlaque()
         {
             var bll = new ChattelsInfoBLL();

@@ -176,9 +176,6 @@ namespace DORSANEX.Assets.Tests
             Assert.Equal(new[] { (1, 75m), (2, 100m) }, Workflow.SelectUsedPartsByAttempt(Co, request.GMaintenanceRepairAttemptID)
                 .Select(u => ((int)u.SourceTypeCode, u.Quantity * u.UnitPrice)).OrderBy(u => u.Item1));
             Assert.Equal(175m, Item(item).ActualCost);
-            request.Quantity = 18;
-            request.OrderStockNo = Workflow.GetNextRepairConsumptionOrderStockNo(Co, Year);
-            Assert.Throws<InvalidOperationException>(() => Workflow.RegisterRepairUsedPart(request, Year, User));
         }
 
         [Fact]

@@ -213,16 +213,16 @@ namespace DORSANEX.Assets.Tests
             Action<Guid, string> remove = (item, no) => Workflow.RemovePartAndReceiveToStock(new MaintenancePartRemovalModel { GCompanyID = Co, GMaintenanceRepairOrderItemID = item,
                 GSourceChattelsID = Press, RemovalDate = "1405/02/02", ReceiptStockNo = no }, Year, User);
 
-            Assert.Throws<InvalidOperationException>(() => remove(valve, "1"));
+            Assert.Contains("شماره رسید انبار تکراری", Assert.Throws<InvalidOperationException>(() => remove(valve, "1")).Message);
             MaintenanceAssetPartInstallationModel installed = new MaintenanceAssetPartInstallationModel { GCompanyID = Co, GChattelsID = Truck, GKalaID = Pump, GKalaSerialID = PumpSerial, IsCurrent = true };
             new MaintenanceAssetPartInstallationBLL().Insert(installed);
-            Assert.Throws<InvalidOperationException>(() => remove(pump, "2"));
+            Assert.Contains("با محل نصب جاری این سریال", Assert.Throws<InvalidOperationException>(() => remove(pump, "2")).Message);
             installed.GChattelsID = Press;
             new MaintenanceAssetPartInstallationBLL().Update(installed);
             Guid receipt = Guid.NewGuid();
             SqlHelper.Execute("INSERT INTO ReceiptStock (GReceiptStockID, GCompanyID, GInvID, FinancialYear) VALUES (@receipt, @Co, @Store, 1405);"
                 + " INSERT INTO ReceiptStockItems VALUES (@line, @receipt, @Pump, @PumpSerial, 1, 900)", new { receipt, Co, Store, Pump, PumpSerial, line = Guid.NewGuid() });
-            Assert.Throws<InvalidOperationException>(() => remove(pump, "2"));
+            Assert.Contains("دارای مانده انبار است", Assert.Throws<InvalidOperationException>(() => remove(pump, "2")).Message);
 
             Assert.Equal(new[] { 20, 20 }, new[] { valve, pump }.Select(i => Item(i).CurrentStatusCode));
             Assert.Equal(1m, Stock(Quarantine, Valve));
