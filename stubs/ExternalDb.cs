@@ -60,7 +60,7 @@ namespace StandIns
             SqlCommand cmd = new SqlCommand(sql, sqlcon, sqlTran);
             foreach (PropertyInfo p in args.GetType().GetProperties())
                 if (p.PropertyType.IsValueType || p.PropertyType == typeof(string))
-                    cmd.Parameters.AddWithValue("@" + p.Name, p.GetValue(args));
+                    cmd.Parameters.AddWithValue("@" + p.Name, p.GetValue(args) ?? DBNull.Value);
             return cmd;
         }
     }

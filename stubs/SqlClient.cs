@@ -42,7 +42,7 @@ namespace System.Data.SqlClient
     {
         private readonly SqliteParameterCollection inner;
         internal SqlParameterCollection(SqliteParameterCollection inner) { this.inner = inner; }
-        public void AddWithValue(string parameterName, object value) => inner.AddWithValue(parameterName, value ?? DBNull.Value);
+        public void AddWithValue(string parameterName, object value) => inner.AddWithValue(parameterName, value);
     }
 
     public sealed class SqlCommand : IDisposable

@@ -46,6 +46,7 @@ namespace DORSANEX.AssetsBLL
         {
             SanadradData.DeleteBySanadID(AssetsEsghat.GSanadID, SqlCon, SqlTran, DatabaseName);
             AssetsEsghatDAL.UpdateSanad(AssetsEsghat.GAssetsEsghatID, Guid.Empty, SqlCon, SqlTran, DatabaseName);
+            DemolitionDAL.DeleteByAssetsEsghatID(AssetsEsghat, SqlCon, SqlTran, DatabaseName);
 
             List<AssetCodingSanadModel> lst_Dasteh = AssetCodingSanadDAL.SelectByData(2, 1, SqlCon, SqlTran, DatabaseName);
             List<AssetCodingSanadModel> lst_MoeinKol = AssetCodingSanadDAL.SelectByData(3, 1, SqlCon, SqlTran, DatabaseName);

@@ -56,13 +56,13 @@ namespace DORSANEX.AssetsDAL
         }
 
         /// <summary>Removes the depreciation a scrap document posted (its assets, its letter date) and the month's headers left empty.</summary>
-        public static void DeleteByAssetsEsghatID(AssetsEsghatModel AssetsEsghat)
+        public static void DeleteByAssetsEsghatID(AssetsEsghatModel AssetsEsghat, SqlConnection sqlcon = null, SqlTransaction sqlTran = null, string DatabaseName = "")
         {
             var args = new { AssetsEsghat.GAssetsEsghatID, AssetsEsghat.DateLetter, DemolYear = int.Parse(AssetsEsghat.ShamsiDateLetter.Substring(0, 4)), DemolMonth = int.Parse(AssetsEsghat.ShamsiDateLetter.Substring(5, 2)) };
             SqlHelper.Execute("DELETE FROM DemolitionDetail WHERE FromDate = @DateLetter AND GChattelsID IN (SELECT GChattelsID FROM AssetsEsghatDetail WHERE GAssetsEsghatID = @GAssetsEsghatID) " +
-                "AND GDemolitionID IN (SELECT GDemolitionID FROM Demolition WHERE DemolYear = @DemolYear AND DemolMonth = @DemolMonth)", args);
+                "AND GDemolitionID IN (SELECT GDemolitionID FROM Demolition WHERE DemolYear = @DemolYear AND DemolMonth = @DemolMonth)", args, sqlcon, sqlTran, DatabaseName);
             SqlHelper.Execute("DELETE FROM Demolition WHERE DemolYear = @DemolYear AND DemolMonth = @DemolMonth " +
-                "AND NOT EXISTS (SELECT 1 FROM DemolitionDetail d WHERE d.GDemolitionID = Demolition.GDemolitionID)", args);
+                "AND NOT EXISTS (SELECT 1 FROM DemolitionDetail d WHERE d.GDemolitionID = Demolition.GDemolitionID)", args, sqlcon, sqlTran, DatabaseName);
         }
 
         public static Guid SelectGSanadIDByYearMonth(int DemolYear, byte DemolMonth, int SanadKind)

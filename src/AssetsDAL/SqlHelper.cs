@@ -28,7 +28,7 @@ namespace DORSANEX.AssetsDAL
             if (args != null)
                 foreach (PropertyInfo p in args.GetType().GetProperties())
                     if (sql.IndexOf("@" + p.Name, StringComparison.OrdinalIgnoreCase) >= 0)
-                        cmd.Parameters.AddWithValue("@" + p.Name, p.GetValue(args));
+                        cmd.Parameters.AddWithValue("@" + p.Name, p.GetValue(args) ?? DBNull.Value);
             return cmd;
         }
 

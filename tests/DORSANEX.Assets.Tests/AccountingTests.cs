@@ -112,18 +112,22 @@ namespace DORSANEX.Assets.Tests
         }
 
         [Fact]
-        public void ReceiptVoucherWithVatBalances()
+        public void ReceiptVoucherWithVatBalancesAndItsOtherCostIsKept()
         {
             Guid tax = Guid.NewGuid();
             Coding(1, cost);
             Coding(9, tax);
             Coding(10, Guid.NewGuid());
-            Guid id = new ReceiptAssetsBLL().Insert(Receipt(1404, new ReceiptAssetsItemModel { KalaName = "van", Quantityv1 = 1, TotalPrice = 1090, VATPrice = 90 }));
+            ReceiptAssetsModel receipt = Receipt(1404, new ReceiptAssetsItemModel { KalaName = "van", Quantityv1 = 1, TotalPrice = 1090, VATPrice = 90 });
+            receipt.lstOtherCostAssets.Add(new OtherCostAssetsModel { GMoinId = expense, Price = 50, Description = "carriage" });
+            Guid id = new ReceiptAssetsBLL().Insert(receipt);
 
             SanadModel sanad = SanadData.Select(ReceiptAssetsDAL.Select(id).GSanadID);
             Assert.Equal(sanad.lstSanadrad.Sum(r => r.Debit), sanad.lstSanadrad.Sum(r => r.Credit));
             Assert.Equal((1000m, 0m), Side(sanad, cost));
             Assert.Equal((90m, 0m), Side(sanad, tax));
+            Assert.Equal((0m, 50m), Side(sanad, expense));
+            Assert.Equal(50m, new ReceiptAssetsBLL().Select(new ReceiptAssetsModel { GReceiptAssetsID = id }).lstOtherCostAssets.Single().Price);
         }
 
         private AssetsEsghatModel Scrap(Guid asset)
@@ -174,6 +178,7 @@ namespace DORSANEX.Assets.Tests
             new AssetsEsghatBLL().SaveSanad(esghat, 1404, user);
             new AssetsEsghatBLL().SaveSanad(new AssetsEsghatBLL().Select(esghat), 1404, user);
             Assert.Equal(1, Vouchers());
+            Assert.Equal((1000m, 0m), Side(SanadData.Select(new AssetsEsghatBLL().Select(esghat).GSanadID), expense));
             Assert.Equal(0m, DemolitionDAL.SelectLastPrice(asset));
         }
 
@@ -226,6 +231,14 @@ namespace DORSANEX.Assets.Tests
             Coding(7, Guid.NewGuid());
             bll.SaveSanad(exit, 1, user, null, null, "");
             Assert.Equal((400m, 0m), Side(SanadData.Select(exit.GSanadID), result));
+
+            Guid uncoded = ChattelsInfoDAL.Insert(new ChattelsInfoModel { ChattelsNo = "000002", PlaqueNo = "000002", GChattelsKindID = Guid.NewGuid(), BuyPrice = 500 });
+            Depreciate(uncoded, 200, "1404", "02");
+            new AssetsExitFromOrganDetailBLL().Insert(new AssetsExitFromOrganDetailModel { GAssetsExitFromOrganID = exit.GAssetsExitFromOrganID, GChattelsID = uncoded });
+            bll.SaveSanad(bll.Select(exit), 1, user, null, null, "");
+            SanadModel sanad = SanadData.Select(exit.GSanadID);
+            Assert.Equal(sanad.lstSanadrad.Sum(r => r.Debit), sanad.lstSanadrad.Sum(r => r.Credit));
+            Assert.Equal((400m, 0m), Side(sanad, result));
         }
 
         [Fact]

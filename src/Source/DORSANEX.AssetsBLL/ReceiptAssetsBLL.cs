@@ -43,6 +43,13 @@ namespace DORSANEX.AssetsBLL
                     TakmilDetailDAL.Insert(item.TakmilDetail, nCon, nTran, DatabaseName);
                 }
 
+                foreach (OtherCostAssetsModel item in ReceiptAssets.lstOtherCostAssets)
+                {
+                    item.GCompanyID = ReceiptAssets.GCompanyID;
+                    item.GRecieptAssetsId = retVal;
+                    OtherCostAssetsDAL.Insert(item, nCon, nTran, DatabaseName);
+                }
+
                 CreateChattelsInfo(ReceiptAssets, nCon, nTran, DatabaseName);
                 SaveSanad(ReceiptAssets, 1, ReceiptAssets.GCreatedBy, nCon, nTran, DatabaseName);
 

@@ -113,7 +113,6 @@ namespace DORSANEX.AssetsBLL
                     if (chModel.FixDemolPrice <=0)
                         continue;
 
-                    forchDemolPrice += chModel.FixDemolPrice;
 
 
 
@@ -121,6 +120,7 @@ namespace DORSANEX.AssetsBLL
                     {
                         if (sanadcod.GKindId == chModel.GChattelsKindID)
                         {
+                            forchDemolPrice += chModel.FixDemolPrice;
                             SanadradModel sanadrad = new SanadradModel();
                             sanadrad.AccKind = 1;
                             sanadrad.Credit = 0;
@@ -282,13 +282,13 @@ namespace DORSANEX.AssetsBLL
                     if (chmodel.BuyPrice <=0)
                         continue;
 
-                    forchBuyPrice += chmodel.BuyPrice;
 
                     foreach (AssetCodingSanadModel sanadcod in lstAssetCodingSanad1)
                     {
 
                         if (sanadcod.GKindId == chmodel.GChattelsKindID)
                         {
+                            forchBuyPrice += chmodel.BuyPrice;
                             SanadradModel sanadrad = new SanadradModel();
                             sanadrad.AccKind = 1;
                             sanadrad.Credit = chmodel.BuyPrice;
