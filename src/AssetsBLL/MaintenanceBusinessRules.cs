@@ -155,10 +155,10 @@ namespace DORSANEX.AssetsBLL
             ValidateCompany(model.GCompanyID);
             RequireGuid(model.GMaintenanceRepairOrderID, "GMaintenanceRepairOrderID");
 
-            if (model.MaintenanceSubjectTypeCode != 1 && model.MaintenanceSubjectTypeCode != 2)
+            if (model.MaintenanceSubjectTypeCode != MaintenanceSubjectTypeCodes.RepairablePart && model.MaintenanceSubjectTypeCode != MaintenanceSubjectTypeCodes.FixedAsset)
                 throw new ArgumentOutOfRangeException("MaintenanceSubjectTypeCode");
 
-            if (model.MaintenanceSubjectTypeCode == 1)
+            if (model.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.RepairablePart)
                 RequireGuid(model.GKalaID, "GKalaID");
             else
                 RequireGuid(model.GChattelsID, "GChattelsID");
@@ -234,7 +234,7 @@ namespace DORSANEX.AssetsBLL
             if (model.Quantity <= 0)
                 throw new ArgumentOutOfRangeException("Quantity");
 
-            if (model.SourceTypeCode != 1 && model.SourceTypeCode != 2)
+            if (model.SourceTypeCode != MaintenanceUsedPartSourceTypeCodes.CompanyWarehouse && model.SourceTypeCode != MaintenanceUsedPartSourceTypeCodes.Workshop)
                 throw new ArgumentOutOfRangeException("SourceTypeCode");
         }
 

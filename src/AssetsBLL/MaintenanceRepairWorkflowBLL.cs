@@ -14,7 +14,7 @@ namespace DORSANEX.AssetsBLL
         {
         }
 
-        #region 1-C: CreateRepairOrder
+        #region CreateRepairOrder
 
         public Guid CreateRepairOrder(MaintenanceRepairOrderModel repairOrder, Guid GUserID)
         {
@@ -42,7 +42,7 @@ namespace DORSANEX.AssetsBLL
 
                 if (repairOrder.StatusCode == 0)
                 {
-                    repairOrder.StatusCode = 10;
+                    repairOrder.StatusCode = MaintenanceStatusCodes.Initial;
                 }
 
                 Guid GMaintenanceRepairOrderID = MaintenanceRepairOrderDAL.Insert(
@@ -59,7 +59,7 @@ namespace DORSANEX.AssetsBLL
 
                     if (item.CurrentStatusCode == 0)
                     {
-                        item.CurrentStatusCode = item.MaintenanceSubjectTypeCode == 1 ? 20 : 30;
+                        item.CurrentStatusCode = item.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.RepairablePart ? MaintenanceStatusCodes.WaitingForRemoval : MaintenanceStatusCodes.WaitingForInspection;
                     }
 
                     PrepareInsertAudit(item, GUserID);
@@ -76,7 +76,7 @@ namespace DORSANEX.AssetsBLL
                         item,
                         0,
                         item.CurrentStatusCode,
-                        201,
+                        MaintenanceOperationCodes.RegisterFailureRequest,
                         GUserID,
                         "ثبت خرابی و درخواست تعمیر",
                         sqlcon,
@@ -125,7 +125,7 @@ namespace DORSANEX.AssetsBLL
 
             foreach (MaintenanceRepairOrderItemModel item in items)
             {
-                if (item.CurrentStatusCode != 20 && item.CurrentStatusCode != 30)
+                if (item.CurrentStatusCode != MaintenanceStatusCodes.WaitingForRemoval && item.CurrentStatusCode != MaintenanceStatusCodes.WaitingForInspection)
                 {
                     return false;
                 }
@@ -203,7 +203,7 @@ namespace DORSANEX.AssetsBLL
 
                 MaintenanceRepairOrderItemModel existingItem = existingItems[0];
 
-                if (existingItem.CurrentStatusCode != 20 && existingItem.CurrentStatusCode != 30)
+                if (existingItem.CurrentStatusCode != MaintenanceStatusCodes.WaitingForRemoval && existingItem.CurrentStatusCode != MaintenanceStatusCodes.WaitingForInspection)
                 {
                     throw new InvalidOperationException("این درخواست وارد گردش تعمیر شده و دیگر از فرم ثبت خرابی قابل اصلاح نیست.");
                 }
@@ -244,7 +244,7 @@ namespace DORSANEX.AssetsBLL
                 newItem.GMaintenanceRepairOrderID = repairOrder.GMaintenanceRepairOrderID;
                 newItem.GMaintenanceRepairOrderItemID = GMaintenanceRepairOrderItemID;
 
-                int expectedStatusCode = newItem.MaintenanceSubjectTypeCode == 1 ? 20 : 30;
+                int expectedStatusCode = newItem.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.RepairablePart ? MaintenanceStatusCodes.WaitingForRemoval : MaintenanceStatusCodes.WaitingForInspection;
                 newItem.CurrentStatusCode = expectedStatusCode;
                 newItem.GLastUpdatedBy = GUserID;
                 newItem.LastUpdatedDate = AHelper.ToShamsi(DateTime.Now);
@@ -259,7 +259,7 @@ namespace DORSANEX.AssetsBLL
                         newItem,
                         existingItem.CurrentStatusCode,
                         expectedStatusCode,
-                        201,
+                        MaintenanceOperationCodes.RegisterFailureRequest,
                         GUserID,
                         "اصلاح موضوع درخواست اولیه",
                         sqlcon,
@@ -289,7 +289,7 @@ namespace DORSANEX.AssetsBLL
 
         #endregion
 
-        #region 2: RepairAttempt
+        #region RepairAttempt
 
         public Guid CreateRepairAttempt(MaintenanceRepairAttemptModel attempt, Guid GUserID)
         {
@@ -366,7 +366,7 @@ namespace DORSANEX.AssetsBLL
 
         #endregion
 
-        #region 5A: غیرقابل تعمیر و اسقاط
+        #region غیرقابل تعمیر و اسقاط
 
         public void ChangeRepairOrderItemStatus(
             Guid GCompanyID,
@@ -413,7 +413,7 @@ namespace DORSANEX.AssetsBLL
 
                 bool allowed = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                     GCompanyID,
-                    1,
+                    MaintenanceStatusTypeCodes.RepairOrderItem,
                     oldStatusCode,
                     NewStatusCode,
                     OperationCode,
@@ -467,7 +467,7 @@ namespace DORSANEX.AssetsBLL
 
         #endregion
 
-        #region 5B: بازکردن قطعه و تحویل به انبار
+        #region بازکردن قطعه و تحویل به انبار
 
         public List<MaintenancePartRemovalModel> SelectWaitingForRemoval(Guid GCompanyID)
         {
@@ -534,12 +534,12 @@ namespace DORSANEX.AssetsBLL
 
                 EnsureSameCompany(request.GCompanyID, item.GCompanyID);
 
-                if (item.MaintenanceSubjectTypeCode != 1)
+                if (item.MaintenanceSubjectTypeCode != MaintenanceSubjectTypeCodes.RepairablePart)
                 {
                     throw new InvalidOperationException("عملیات بازکردن قطعه فقط برای موضوع نوع قطعه مجاز است.");
                 }
 
-                if (item.CurrentStatusCode != 20)
+                if (item.CurrentStatusCode != MaintenanceStatusCodes.WaitingForRemoval)
                 {
                     throw new InvalidOperationException("این قطعه در وضعیت انتظار بازکردن/تحویل نیست.");
                 }
@@ -634,10 +634,10 @@ namespace DORSANEX.AssetsBLL
 
                 bool transitionAllowed = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                     request.GCompanyID,
-                    1,
+                    MaintenanceStatusTypeCodes.RepairOrderItem,
                     item.CurrentStatusCode,
-                    30,
-                    202,
+                    MaintenanceStatusCodes.WaitingForInspection,
+                    MaintenanceOperationCodes.RemovePart,
                     sqlcon,
                     sqlTran);
 
@@ -668,7 +668,7 @@ namespace DORSANEX.AssetsBLL
                 }
 
                 item.GSourceChattelsID = request.GSourceChattelsID;
-                item.CurrentStatusCode = 30;
+                item.CurrentStatusCode = MaintenanceStatusCodes.WaitingForInspection;
                 item.GLastUpdatedBy = GUserID;
                 item.LastUpdatedDate = AHelper.ToShamsi(DateTime.Now);
 
@@ -697,9 +697,9 @@ namespace DORSANEX.AssetsBLL
 
                 InsertHistory(
                     item,
-                    20,
-                    30,
-                    202,
+                    MaintenanceStatusCodes.WaitingForRemoval,
+                    MaintenanceStatusCodes.WaitingForInspection,
+                    MaintenanceOperationCodes.RemovePart,
                     GUserID,
                     history,
                     sqlcon,
@@ -728,12 +728,12 @@ namespace DORSANEX.AssetsBLL
 
         #endregion
 
-        #region 5C: بررسی فنی و شروط تکمیل تعمیر
+        #region بررسی فنی و شروط تکمیل تعمیر
 
         public List<MaintenanceTechnicalInspectionModel> SelectWaitingForInspection(Guid GCompanyID)
         {
             MaintenanceBusinessRules.RequireCompany(GCompanyID);
-            return MaintenanceTechnicalInspectionDAL.SelectWaitingForInspection(GCompanyID, 30);
+            return MaintenanceTechnicalInspectionDAL.SelectWaitingForInspection(GCompanyID, MaintenanceStatusCodes.WaitingForInspection);
         }
 
         public void RegisterTechnicalInspection(
@@ -764,12 +764,12 @@ namespace DORSANEX.AssetsBLL
                 throw new InvalidOperationException("برآورد هزینه نمی‌تواند منفی باشد.");
             }
 
-            if (request.DecisionCode < 1 || request.DecisionCode > 5)
+            if (request.DecisionCode < MaintenanceDecisionCodes.HealthyNoRepair || request.DecisionCode > MaintenanceDecisionCodes.MoreInspection)
             {
                 throw new InvalidOperationException("نتیجه تعیین تکلیف معتبر نیست.");
             }
 
-            bool repairDecision = request.DecisionCode == 2 || request.DecisionCode == 3;
+            bool repairDecision = request.DecisionCode == MaintenanceDecisionCodes.RepairInternal || request.DecisionCode == MaintenanceDecisionCodes.RepairExternal;
 
             if (repairDecision
                 && request.GMaintenanceRepairTypeID == Guid.Empty)
@@ -777,7 +777,7 @@ namespace DORSANEX.AssetsBLL
                 throw new InvalidOperationException("برای مورد نیازمند تعمیر، نوع تعمیر را مشخص کنید.");
             }
 
-            if ((request.DecisionCode == 4 || request.DecisionCode == 5)
+            if ((request.DecisionCode == MaintenanceDecisionCodes.ScrapProposal || request.DecisionCode == MaintenanceDecisionCodes.MoreInspection)
                 && string.IsNullOrWhiteSpace(request.Description))
             {
                 throw new InvalidOperationException("برای این نتیجه، توضیحات بررسی فنی الزامی است.");
@@ -812,7 +812,7 @@ namespace DORSANEX.AssetsBLL
 
                 EnsureSameCompany(request.GCompanyID, item.GCompanyID);
 
-                if (item.CurrentStatusCode != 30)
+                if (item.CurrentStatusCode != MaintenanceStatusCodes.WaitingForInspection)
                 {
                     throw new InvalidOperationException("این مورد دیگر در وضعیت انتظار بررسی فنی نیست.");
                 }
@@ -832,30 +832,30 @@ namespace DORSANEX.AssetsBLL
                     }
                 }
 
-                int finalInspectionResultCode;
+                int inspectionResultCode;
                 int nextStatusCode;
 
                 switch (request.DecisionCode)
                 {
-                    case 1:
-                        finalInspectionResultCode = 1;
-                        nextStatusCode = item.MaintenanceSubjectTypeCode == 1 ? 120 : 130;
+                    case MaintenanceDecisionCodes.HealthyNoRepair:
+                        inspectionResultCode = MaintenanceInspectionResultCodes.HealthyNoRepair;
+                        nextStatusCode = item.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.RepairablePart ? MaintenanceStatusCodes.ReadyForInstallOrReturn : MaintenanceStatusCodes.ReturnedToService;
                         break;
 
-                    case 2:
-                    case 3:
-                        finalInspectionResultCode = 2;
-                        nextStatusCode = 50;
+                    case MaintenanceDecisionCodes.RepairInternal:
+                    case MaintenanceDecisionCodes.RepairExternal:
+                        inspectionResultCode = MaintenanceInspectionResultCodes.RepairRequired;
+                        nextStatusCode = MaintenanceStatusCodes.ReadyToSend;
                         break;
 
-                    case 4:
-                        finalInspectionResultCode = 3;
-                        nextStatusCode = 140;
+                    case MaintenanceDecisionCodes.ScrapProposal:
+                        inspectionResultCode = MaintenanceInspectionResultCodes.Irreparable;
+                        nextStatusCode = MaintenanceStatusCodes.WaitingForScrap;
                         break;
 
-                    case 5:
-                        finalInspectionResultCode = 4;
-                        nextStatusCode = 30;
+                    case MaintenanceDecisionCodes.MoreInspection:
+                        inspectionResultCode = MaintenanceInspectionResultCodes.NeedsMoreInspection;
+                        nextStatusCode = MaintenanceStatusCodes.WaitingForInspection;
                         break;
 
                     default:
@@ -866,10 +866,10 @@ namespace DORSANEX.AssetsBLL
                 {
                     bool transitionAllowed = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                         request.GCompanyID,
-                        1,
+                        MaintenanceStatusTypeCodes.RepairOrderItem,
                         item.CurrentStatusCode,
                         nextStatusCode,
-                        203,
+                        MaintenanceOperationCodes.TechnicalInspection,
                         sqlcon,
                         sqlTran);
 
@@ -885,7 +885,7 @@ namespace DORSANEX.AssetsBLL
                 inspection.GMaintenanceRepairAttemptID = Guid.Empty;
                 inspection.InspectionTypeCode = 1;
                 inspection.InspectionDate = request.InspectionDate;
-                inspection.InspectionResultCode = finalInspectionResultCode;
+                inspection.InspectionResultCode = inspectionResultCode;
                 inspection.GInspectorUserID = GUserID;
                 inspection.Description = request.Description;
                 inspection.AssetCounter = request.AssetCounter;
@@ -926,7 +926,7 @@ namespace DORSANEX.AssetsBLL
                     item,
                     oldStatusCode,
                     nextStatusCode,
-                    203,
+                    MaintenanceOperationCodes.TechnicalInspection,
                     GUserID,
                     history,
                     sqlcon,
@@ -962,23 +962,23 @@ namespace DORSANEX.AssetsBLL
 
             switch (request.DecisionCode)
             {
-                case 1:
+                case MaintenanceDecisionCodes.HealthyNoRepair:
                     decisionText = "سالم / بدون نیاز به تعمیر";
                     break;
 
-                case 2:
+                case MaintenanceDecisionCodes.RepairInternal:
                     decisionText = "نیازمند تعمیر داخلی";
                     break;
 
-                case 3:
+                case MaintenanceDecisionCodes.RepairExternal:
                     decisionText = "نیازمند تعمیر خارج سازمان";
                     break;
 
-                case 4:
+                case MaintenanceDecisionCodes.ScrapProposal:
                     decisionText = "غیرقابل تعمیر / پیشنهاد اسقاط";
                     break;
 
-                case 5:
+                case MaintenanceDecisionCodes.MoreInspection:
                     decisionText = "نیازمند بررسی بیشتر";
                     break;
 
@@ -1005,7 +1005,7 @@ namespace DORSANEX.AssetsBLL
                 history = history + "؛ " + request.Description.Trim();
             }
 
-            if (nextStatusCode == 30)
+            if (nextStatusCode == MaintenanceStatusCodes.WaitingForInspection)
             {
                 history = history + "؛ پرونده در صف بررسی فنی باقی ماند";
             }
@@ -1015,7 +1015,7 @@ namespace DORSANEX.AssetsBLL
 
         #endregion
 
-        #region 6: انتقال به تعمیرگاه / خروج موقت دارایی
+        #region انتقال به تعمیرگاه / خروج موقت دارایی
 
         public List<MaintenanceWorkshopDispatchModel> SelectReadyForWorkshopDispatch(Guid GCompanyID)
         {
@@ -1078,12 +1078,12 @@ namespace DORSANEX.AssetsBLL
 
                 EnsureSameCompany(request.GCompanyID, item.GCompanyID);
 
-                if (item.CurrentStatusCode != 50)
+                if (item.CurrentStatusCode != MaintenanceStatusCodes.ReadyToSend)
                 {
                     throw new InvalidOperationException("این پرونده در وضعیت «آماده ارسال» نیست.");
                 }
 
-                if (item.DecisionCode != 2 && item.DecisionCode != 3)
+                if (item.DecisionCode != MaintenanceDecisionCodes.RepairInternal && item.DecisionCode != MaintenanceDecisionCodes.RepairExternal)
                 {
                     throw new InvalidOperationException("برای این پرونده تصمیم تعمیر داخلی/خارجی ثبت نشده است.");
                 }
@@ -1103,7 +1103,7 @@ namespace DORSANEX.AssetsBLL
                     throw new InvalidOperationException("تعمیرگاه انتخاب‌شده غیرفعال است.");
                 }
 
-                byte expectedWorkshopType = item.DecisionCode == 2 ? (byte)1 : (byte)2;
+                byte expectedWorkshopType = item.DecisionCode == MaintenanceDecisionCodes.RepairInternal ? (byte)1 : (byte)2;
 
                 if (workshop.WorkshopTypeCode != expectedWorkshopType)
                 {
@@ -1123,10 +1123,10 @@ namespace DORSANEX.AssetsBLL
 
                 bool transitionAllowed = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                     request.GCompanyID,
-                    1,
-                    50,
-                    70,
-                    204,
+                    MaintenanceStatusTypeCodes.RepairOrderItem,
+                    MaintenanceStatusCodes.ReadyToSend,
+                    MaintenanceStatusCodes.AtWorkshop,
+                    MaintenanceOperationCodes.SendToWorkshop,
                     sqlcon,
                     sqlTran);
 
@@ -1158,7 +1158,7 @@ namespace DORSANEX.AssetsBLL
                     item.GMaintenanceRepairOrderItemID,
                     sqlcon,
                     sqlTran);
-                attempt.StatusCode = 70;
+                attempt.StatusCode = MaintenanceStatusCodes.AtWorkshop;
                 attempt.RepairLocationTypeCode = workshop.WorkshopTypeCode;
                 attempt.SendDate = request.SendDate;
                 attempt.ExpectedReturnDate = request.ExpectedReturnDate;
@@ -1182,7 +1182,7 @@ namespace DORSANEX.AssetsBLL
                 request.GMaintenanceRepairAttemptID = attempt.GMaintenanceRepairAttemptID;
                 request.AttemptNo = attempt.AttemptNo;
 
-                if (item.MaintenanceSubjectTypeCode == 1)
+                if (item.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.RepairablePart)
                 {
                     if (item.GKalaID == Guid.Empty)
                     {
@@ -1263,7 +1263,7 @@ namespace DORSANEX.AssetsBLL
 
                     MaintenanceStockLinkDAL.Insert(link, sqlcon, sqlTran);
                 }
-                else if (item.MaintenanceSubjectTypeCode == 2)
+                else if (item.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.FixedAsset)
                 {
                     if (item.GChattelsID == Guid.Empty)
                     {
@@ -1357,7 +1357,7 @@ namespace DORSANEX.AssetsBLL
                     throw new InvalidOperationException("نوع موضوع تعمیر معتبر نیست.");
                 }
 
-                item.CurrentStatusCode = 70;
+                item.CurrentStatusCode = MaintenanceStatusCodes.AtWorkshop;
                 item.GLastUpdatedBy = GUserID;
                 item.LastUpdatedDate = AHelper.ToShamsi(DateTime.Now);
 
@@ -1383,9 +1383,9 @@ namespace DORSANEX.AssetsBLL
 
                 InsertHistoryWithAttempt(
                     item,
-                    50,
-                    70,
-                    204,
+                    MaintenanceStatusCodes.ReadyToSend,
+                    MaintenanceStatusCodes.AtWorkshop,
+                    MaintenanceOperationCodes.SendToWorkshop,
                     attempt.GMaintenanceRepairAttemptID,
                     GUserID,
                     history,
@@ -1490,7 +1490,7 @@ namespace DORSANEX.AssetsBLL
 
                 EnsureSameCompany(request.GCompanyID, item.GCompanyID);
 
-                if (item.CurrentStatusCode != 70)
+                if (item.CurrentStatusCode != MaintenanceStatusCodes.AtWorkshop)
                 {
                     throw new InvalidOperationException("این پرونده در وضعیت «نزد تعمیرگاه» نیست.");
                 }
@@ -1514,10 +1514,10 @@ namespace DORSANEX.AssetsBLL
 
                 bool transitionAllowed = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                     request.GCompanyID,
-                    1,
-                    70,
-                    90,
-                    205,
+                    MaintenanceStatusTypeCodes.RepairOrderItem,
+                    MaintenanceStatusCodes.AtWorkshop,
+                    MaintenanceStatusCodes.WaitingForFinalInspection,
+                    MaintenanceOperationCodes.ReceiveFromWorkshop,
                     sqlcon,
                     sqlTran);
 
@@ -1553,7 +1553,7 @@ namespace DORSANEX.AssetsBLL
                     request.WarrantyUntil = string.Empty;
                 }
 
-                if (item.MaintenanceSubjectTypeCode == 1)
+                if (item.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.RepairablePart)
                 {
                     MaintenanceSettingModel setting = MaintenanceSettingDAL.SelectByCompany(
                         request.GCompanyID,
@@ -1624,7 +1624,7 @@ namespace DORSANEX.AssetsBLL
 
                     MaintenanceStockLinkDAL.Insert(link, sqlcon, sqlTran);
                 }
-                else if (item.MaintenanceSubjectTypeCode == 2)
+                else if (item.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.FixedAsset)
                 {
                     if (item.GChattelsID == Guid.Empty)
                     {
@@ -1683,7 +1683,7 @@ namespace DORSANEX.AssetsBLL
                     throw new InvalidOperationException("نوع موضوع تعمیر معتبر نیست.");
                 }
 
-                attempt.StatusCode = 90;
+                attempt.StatusCode = MaintenanceStatusCodes.WaitingForFinalInspection;
                 attempt.ReturnDate = request.ReturnDate;
                 attempt.RepairDescription = request.RepairDescription.Trim();
                 attempt.WorkshopResult = request.WorkshopResult.Trim();
@@ -1721,7 +1721,7 @@ namespace DORSANEX.AssetsBLL
                     sqlTran);
 
                 item.WarrantyUntil = request.WarrantyUntil ?? string.Empty;
-                item.CurrentStatusCode = 90;
+                item.CurrentStatusCode = MaintenanceStatusCodes.WaitingForFinalInspection;
                 item.GLastUpdatedBy = GUserID;
                 item.LastUpdatedDate = AHelper.ToShamsi(DateTime.Now);
 
@@ -1752,9 +1752,9 @@ namespace DORSANEX.AssetsBLL
 
                 InsertHistoryWithAttempt(
                     item,
-                    70,
-                    90,
-                    205,
+                    MaintenanceStatusCodes.AtWorkshop,
+                    MaintenanceStatusCodes.WaitingForFinalInspection,
+                    MaintenanceOperationCodes.ReceiveFromWorkshop,
                     attempt.GMaintenanceRepairAttemptID,
                     GUserID,
                     history,
@@ -1784,7 +1784,7 @@ namespace DORSANEX.AssetsBLL
 
         #endregion
 
-        #region 7: کنترل نهایی، شرط قبول/ردتعمیر و انتقال قطعه تأییدشده
+        #region کنترل نهایی، شرط قبول/ردتعمیر و انتقال قطعه تأییدشده
 
         public List<MaintenanceFinalInspectionModel> SelectWaitingForFinalInspection(Guid GCompanyID)
         {
@@ -1818,7 +1818,7 @@ namespace DORSANEX.AssetsBLL
                 throw new InvalidOperationException("تاریخ کنترل نهایی مشخص نشده است.");
             }
 
-            if (request.FinalInspectionResultCode < 1 || request.FinalInspectionResultCode > 3)
+            if (request.FinalInspectionResultCode < MaintenanceFinalInspectionResultCodes.Approved || request.FinalInspectionResultCode > MaintenanceFinalInspectionResultCodes.ScrapProposal)
             {
                 throw new InvalidOperationException("نتیجه کنترل نهایی معتبر نیست.");
             }
@@ -1853,7 +1853,7 @@ namespace DORSANEX.AssetsBLL
 
                 EnsureSameCompany(request.GCompanyID, item.GCompanyID);
 
-                if (item.CurrentStatusCode != 90)
+                if (item.CurrentStatusCode != MaintenanceStatusCodes.WaitingForFinalInspection)
                 {
                     throw new InvalidOperationException("این پرونده در وضعیت «انتظار کنترل نهایی» نیست.");
                 }
@@ -1871,7 +1871,7 @@ namespace DORSANEX.AssetsBLL
                     throw new InvalidOperationException("نوبت تعمیر مرتبط با پرونده یافت نشد.");
                 }
 
-                if (attempt.StatusCode != 90)
+                if (attempt.StatusCode != MaintenanceStatusCodes.WaitingForFinalInspection)
                 {
                     throw new InvalidOperationException("نوبت تعمیر قبلاً تعیین تکلیف شده است.");
                 }
@@ -1889,7 +1889,7 @@ namespace DORSANEX.AssetsBLL
                 finalInspection.GCreatedBy = GUserID;
                 finalInspection.CreatedDate = AHelper.ToShamsi(DateTime.Now);
 
-                if (request.FinalInspectionResultCode == 1)
+                if (request.FinalInspectionResultCode == MaintenanceFinalInspectionResultCodes.Approved)
                 {
                     finalInspection.GOkBy = GUserID;
                     finalInspection.OkDate = AHelper.ToShamsi(DateTime.Now);
@@ -1897,16 +1897,16 @@ namespace DORSANEX.AssetsBLL
 
                 MaintenanceInspectionDAL.Insert(finalInspection, sqlcon, sqlTran);
 
-                if (request.FinalInspectionResultCode == 1)
+                if (request.FinalInspectionResultCode == MaintenanceFinalInspectionResultCodes.Approved)
                 {
-                    int approvedNextStatusCode = item.MaintenanceSubjectTypeCode == 1 ? 120 : 130;
+                    int approvedNextStatusCode = item.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.RepairablePart ? MaintenanceStatusCodes.ReadyForInstallOrReturn : MaintenanceStatusCodes.ReturnedToService;
 
                     bool transitionAllowed = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                         request.GCompanyID,
-                        1,
-                        90,
+                        MaintenanceStatusTypeCodes.RepairOrderItem,
+                        MaintenanceStatusCodes.WaitingForFinalInspection,
                         approvedNextStatusCode,
-                        206,
+                        MaintenanceOperationCodes.FinalInspection,
                         sqlcon,
                         sqlTran);
 
@@ -1917,7 +1917,7 @@ namespace DORSANEX.AssetsBLL
 
                     string history;
 
-                    if (item.MaintenanceSubjectTypeCode == 1)
+                    if (item.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.RepairablePart)
                     {
                         MaintenanceSettingModel setting = MaintenanceSettingDAL.SelectByCompany(
                             request.GCompanyID,
@@ -1978,7 +1978,7 @@ namespace DORSANEX.AssetsBLL
                         MaintenanceStockLinkDAL.Insert(link, sqlcon, sqlTran);
                     }
 
-                    attempt.StatusCode = 100;
+                    attempt.StatusCode = MaintenanceStatusCodes.RepairApproved;
                     attempt.GLastUpdatedBy = GUserID;
                     attempt.LastUpdatedDate = AHelper.ToShamsi(DateTime.Now);
                     attempt.GOkBy = GUserID;
@@ -2004,32 +2004,32 @@ namespace DORSANEX.AssetsBLL
 
                     InsertHistoryWithAttempt(
                         item,
-                        90,
+                        MaintenanceStatusCodes.WaitingForFinalInspection,
                         approvedNextStatusCode,
-                        206,
+                        MaintenanceOperationCodes.FinalInspection,
                         attempt.GMaintenanceRepairAttemptID,
                         GUserID,
                         history,
                         sqlcon,
                         sqlTran);
                 }
-                else if (request.FinalInspectionResultCode == 2)
+                else if (request.FinalInspectionResultCode == MaintenanceFinalInspectionResultCodes.RejectedResend)
                 {
                     bool tran1 = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                         request.GCompanyID,
-                        1,
-                        90,
-                        110,
-                        206,
+                        MaintenanceStatusTypeCodes.RepairOrderItem,
+                        MaintenanceStatusCodes.WaitingForFinalInspection,
+                        MaintenanceStatusCodes.RepairRejected,
+                        MaintenanceOperationCodes.FinalInspection,
                         sqlcon,
                         sqlTran);
 
                     bool tran2 = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                         request.GCompanyID,
-                        1,
-                        110,
-                        50,
-                        206,
+                        MaintenanceStatusTypeCodes.RepairOrderItem,
+                        MaintenanceStatusCodes.RepairRejected,
+                        MaintenanceStatusCodes.ReadyToSend,
+                        MaintenanceOperationCodes.FinalInspection,
                         sqlcon,
                         sqlTran);
 
@@ -2038,13 +2038,13 @@ namespace DORSANEX.AssetsBLL
                         throw new InvalidOperationException("Transition رد تعمیر/ارسال مجدد در State Machine مجاز نشده است.");
                     }
 
-                    attempt.StatusCode = 110;
+                    attempt.StatusCode = MaintenanceStatusCodes.RepairRejected;
                     attempt.GLastUpdatedBy = GUserID;
                     attempt.LastUpdatedDate = AHelper.ToShamsi(DateTime.Now);
 
                     MaintenanceRepairAttemptDAL.Update(attempt, sqlcon, sqlTran);
 
-                    item.CurrentStatusCode = 50;
+                    item.CurrentStatusCode = MaintenanceStatusCodes.ReadyToSend;
                     item.FinalDescription = request.InspectionDescription.Trim();
                     item.GLastUpdatedBy = GUserID;
                     item.LastUpdatedDate = AHelper.ToShamsi(DateTime.Now);
@@ -2053,9 +2053,9 @@ namespace DORSANEX.AssetsBLL
 
                     InsertHistoryWithAttempt(
                         item,
-                        90,
-                        110,
-                        206,
+                        MaintenanceStatusCodes.WaitingForFinalInspection,
+                        MaintenanceStatusCodes.RepairRejected,
+                        MaintenanceOperationCodes.FinalInspection,
                         attempt.GMaintenanceRepairAttemptID,
                         GUserID,
                         "کنترل نهایی: تعمیر رد شد؛ " + request.InspectionDescription.Trim(),
@@ -2064,9 +2064,9 @@ namespace DORSANEX.AssetsBLL
 
                     InsertHistoryWithAttempt(
                         item,
-                        110,
-                        50,
-                        206,
+                        MaintenanceStatusCodes.RepairRejected,
+                        MaintenanceStatusCodes.ReadyToSend,
+                        MaintenanceOperationCodes.FinalInspection,
                         attempt.GMaintenanceRepairAttemptID,
                         GUserID,
                         "آماده ارسال مجدد؛ تعمیرگاه قبلی یا تعمیرگاه دیگری در فرم 204 قابل انتخاب است.",
@@ -2077,10 +2077,10 @@ namespace DORSANEX.AssetsBLL
                 {
                     bool transitionAllowed = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                         request.GCompanyID,
-                        1,
-                        90,
-                        140,
-                        206,
+                        MaintenanceStatusTypeCodes.RepairOrderItem,
+                        MaintenanceStatusCodes.WaitingForFinalInspection,
+                        MaintenanceStatusCodes.WaitingForScrap,
+                        MaintenanceOperationCodes.FinalInspection,
                         sqlcon,
                         sqlTran);
 
@@ -2089,14 +2089,14 @@ namespace DORSANEX.AssetsBLL
                         throw new InvalidOperationException("Transition پیشنهاد اسقاط از کنترل نهایی در State Machine مجاز نشده است.");
                     }
 
-                    attempt.StatusCode = 110;
+                    attempt.StatusCode = MaintenanceStatusCodes.RepairRejected;
                     attempt.GLastUpdatedBy = GUserID;
                     attempt.LastUpdatedDate = AHelper.ToShamsi(DateTime.Now);
 
                     MaintenanceRepairAttemptDAL.Update(attempt, sqlcon, sqlTran);
 
-                    item.CurrentStatusCode = 140;
-                    item.DecisionCode = 4;
+                    item.CurrentStatusCode = MaintenanceStatusCodes.WaitingForScrap;
+                    item.DecisionCode = MaintenanceDecisionCodes.ScrapProposal;
                     item.FinalDescription = request.InspectionDescription.Trim();
                     item.GLastUpdatedBy = GUserID;
                     item.LastUpdatedDate = AHelper.ToShamsi(DateTime.Now);
@@ -2105,9 +2105,9 @@ namespace DORSANEX.AssetsBLL
 
                     InsertHistoryWithAttempt(
                         item,
-                        90,
-                        140,
-                        206,
+                        MaintenanceStatusCodes.WaitingForFinalInspection,
+                        MaintenanceStatusCodes.WaitingForScrap,
+                        MaintenanceOperationCodes.FinalInspection,
                         attempt.GMaintenanceRepairAttemptID,
                         GUserID,
                         "کنترل نهایی: تعمیر قابل تأیید نیست و پیشنهاد اسقاط شد؛ " + request.InspectionDescription.Trim(),
@@ -2138,7 +2138,7 @@ namespace DORSANEX.AssetsBLL
 
         #endregion
 
-        #region 8: نصب قطعه روی دارایی و خروج از انبار برگشت
+        #region نصب قطعه روی دارایی و خروج از انبار برگشت
 
         public List<MaintenancePartInstallationOperationModel> SelectReadyPartsForInstallation(Guid GCompanyID)
         {
@@ -2213,12 +2213,12 @@ namespace DORSANEX.AssetsBLL
 
                 EnsureSameCompany(request.GCompanyID, item.GCompanyID);
 
-                if (item.MaintenanceSubjectTypeCode != 1)
+                if (item.MaintenanceSubjectTypeCode != MaintenanceSubjectTypeCodes.RepairablePart)
                 {
                     throw new InvalidOperationException("عملیات نصب قطعه فقط برای موضوع نوع قطعه تعمیرپذیر مجاز است.");
                 }
 
-                if (item.CurrentStatusCode != 120)
+                if (item.CurrentStatusCode != MaintenanceStatusCodes.ReadyForInstallOrReturn)
                 {
                     throw new InvalidOperationException("این قطعه در وضعیت «آماده نصب/بازگشت» نیست.");
                 }
@@ -2294,10 +2294,10 @@ namespace DORSANEX.AssetsBLL
 
                 bool transitionAllowed = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                     request.GCompanyID,
-                    1,
-                    120,
-                    130,
-                    207,
+                    MaintenanceStatusTypeCodes.RepairOrderItem,
+                    MaintenanceStatusCodes.ReadyForInstallOrReturn,
+                    MaintenanceStatusCodes.ReturnedToService,
+                    MaintenanceOperationCodes.InstallPart,
                     sqlcon,
                     sqlTran);
 
@@ -2371,7 +2371,7 @@ namespace DORSANEX.AssetsBLL
                 request.GMaintenanceAssetPartInstallationID =
                     MaintenanceAssetPartInstallationDAL.Insert(installation, sqlcon, sqlTran);
 
-                item.CurrentStatusCode = 130;
+                item.CurrentStatusCode = MaintenanceStatusCodes.ReturnedToService;
                 item.GLastUpdatedBy = GUserID;
                 item.LastUpdatedDate = AHelper.ToShamsi(DateTime.Now);
 
@@ -2392,9 +2392,9 @@ namespace DORSANEX.AssetsBLL
 
                 InsertHistoryWithAttempt(
                     item,
-                    120,
-                    130,
-                    207,
+                    MaintenanceStatusCodes.ReadyForInstallOrReturn,
+                    MaintenanceStatusCodes.ReturnedToService,
+                    MaintenanceOperationCodes.InstallPart,
                     request.GMaintenanceRepairAttemptID,
                     GUserID,
                     history,
@@ -2424,7 +2424,7 @@ namespace DORSANEX.AssetsBLL
 
         #endregion
 
-        #region 9: مصرف قطعات/مواد در تعمیر داخلی
+        #region مصرف قطعات/مواد در تعمیر داخلی
 
         public List<MaintenanceUsedPartOperationModel> SelectRepairCasesForUsedParts(Guid GCompanyID)
         {
@@ -2509,7 +2509,7 @@ namespace DORSANEX.AssetsBLL
             MaintenanceBusinessRules.RequireGuid(request.GKalaID, nameof(request.GKalaID));
             MaintenanceBusinessRules.RequireGuid(GUserID, nameof(GUserID));
 
-            if (request.SourceTypeCode != 1 && request.SourceTypeCode != 2)
+            if (request.SourceTypeCode != MaintenanceUsedPartSourceTypeCodes.CompanyWarehouse && request.SourceTypeCode != MaintenanceUsedPartSourceTypeCodes.Workshop)
             {
                 throw new InvalidOperationException("منبع تأمین قطعه/مواد معتبر نیست.");
             }
@@ -2542,7 +2542,7 @@ namespace DORSANEX.AssetsBLL
             {
                 MaintenanceUsedPartOperationDAL.LockAndValidateContext(request, sqlcon, sqlTran);
 
-                if (request.SourceTypeCode == 1)
+                if (request.SourceTypeCode == MaintenanceUsedPartSourceTypeCodes.CompanyWarehouse)
                 {
                     MaintenanceBusinessRules.RequireGuid(request.GSourceInvID, nameof(request.GSourceInvID));
 
@@ -2622,7 +2622,7 @@ namespace DORSANEX.AssetsBLL
                 model.GMaintenanceRepairUsedPartID =
                     MaintenanceRepairUsedPartDAL.Insert(model, sqlcon, sqlTran);
 
-                if (request.SourceTypeCode == 1)
+                if (request.SourceTypeCode == MaintenanceUsedPartSourceTypeCodes.CompanyWarehouse)
                 {
                     MaintenanceStockLinkModel link = new MaintenanceStockLinkModel();
                     link.GCompanyID = request.GCompanyID;
@@ -2671,7 +2671,7 @@ namespace DORSANEX.AssetsBLL
 
         #endregion
 
-        #region 10: اسقاط قطعه یا دارایی
+        #region اسقاط قطعه یا دارایی
 
         public List<MaintenanceScrapOperationModel> SelectWaitingForScrap(Guid GCompanyID)
         {
@@ -2737,17 +2737,17 @@ namespace DORSANEX.AssetsBLL
                     throw new InvalidOperationException("ردیف پرونده تعمیر یافت نشد.");
                 }
 
-                if (item.CurrentStatusCode != 140)
+                if (item.CurrentStatusCode != MaintenanceStatusCodes.WaitingForScrap)
                 {
                     throw new InvalidOperationException("این پرونده دیگر در وضعیت «انتظار اسقاط» نیست.");
                 }
 
                 bool transitionAllowed = MaintenanceStatusTransitionDAL.IsTransitionAllowed(
                     request.GCompanyID,
-                    1,
-                    140,
-                    150,
-                    209,
+                    MaintenanceStatusTypeCodes.RepairOrderItem,
+                    MaintenanceStatusCodes.WaitingForScrap,
+                    MaintenanceStatusCodes.Scrapped,
+                    MaintenanceOperationCodes.Scrap,
                     sqlcon,
                     sqlTran);
 
@@ -2765,7 +2765,7 @@ namespace DORSANEX.AssetsBLL
                 request.GMaintenanceRepairAttemptID = GAttemptID;
                 string history;
 
-                if (item.MaintenanceSubjectTypeCode == 1)
+                if (item.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.RepairablePart)
                 {
                     MaintenanceSettingModel setting = MaintenanceSettingDAL.SelectByCompany(
                         request.GCompanyID,
@@ -2839,7 +2839,7 @@ namespace DORSANEX.AssetsBLL
 
                     history = "اسقاط قطعه و خروج نهایی از موجودی؛ حواله " + request.OrderStockNo + "؛ " + request.Description.Trim();
                 }
-                else if (item.MaintenanceSubjectTypeCode == 2)
+                else if (item.MaintenanceSubjectTypeCode == MaintenanceSubjectTypeCodes.FixedAsset)
                 {
                     if (item.GChattelsID == Guid.Empty)
                     {
@@ -2943,9 +2943,9 @@ namespace DORSANEX.AssetsBLL
 
                 InsertHistoryWithAttempt(
                     item,
-                    140,
-                    150,
-                    209,
+                    MaintenanceStatusCodes.WaitingForScrap,
+                    MaintenanceStatusCodes.Scrapped,
+                    MaintenanceOperationCodes.Scrap,
                     GAttemptID,
                     GUserID,
                     history,
@@ -3098,7 +3098,7 @@ namespace DORSANEX.AssetsBLL
             history.GMaintenanceRepairOrderID = item.GMaintenanceRepairOrderID;
             history.GMaintenanceRepairOrderItemID = item.GMaintenanceRepairOrderItemID;
             history.GMaintenanceRepairAttemptID = GMaintenanceRepairAttemptID;
-            history.StatusTypeCode = 1;
+            history.StatusTypeCode = MaintenanceStatusTypeCodes.RepairOrderItem;
             history.OldStatusCode = oldStatus;
             history.NewStatusCode = newStatus;
             history.OperationCode = operationCode;
@@ -3126,7 +3126,7 @@ namespace DORSANEX.AssetsBLL
             history.GMaintenanceRepairOrderID = item.GMaintenanceRepairOrderID;
             history.GMaintenanceRepairOrderItemID = item.GMaintenanceRepairOrderItemID;
             history.GMaintenanceRepairAttemptID = Guid.Empty;
-            history.StatusTypeCode = 1;
+            history.StatusTypeCode = MaintenanceStatusTypeCodes.RepairOrderItem;
             history.OldStatusCode = oldStatus;
             history.NewStatusCode = newStatus;
             history.OperationCode = operationCode;
