@@ -446,14 +446,14 @@ namespace DORSANEX.AssetsBLL
                 sanadrad1.GSubDetailID6 = AssetsExitFrom.GTafzil6Id;
                 sanad.lstSanadrad.Add(sanadrad1);
 
-                decimal forrest = forSalePrice + forchDemolPrice - (forchBuyPrice + forSaleRevaluationPrice);
-                if (forrest != 0)
+                decimal profitOrLoss = forSalePrice + forchDemolPrice - (forchBuyPrice + forSaleRevaluationPrice);
+                if (profitOrLoss != 0)
                 {
                     SanadradModel sanadrad2 = new SanadradModel();
                     sanadrad2.AccKind = 1;
-                    sanadrad2.Credit = forrest > 0 ? forrest : 0;
-                    sanadrad2.Debit = forrest < 0 ? Math.Abs(forrest) : 0;
-                    sanadrad2.Description = (forrest > 0 ? "سود حاصل از فروش اموال به شماره " : "ضرر حاصل از فروش اموال به شماره ") + AssetsExitFrom.AssetsExitFromOrganNo +
+                    sanadrad2.Credit = profitOrLoss > 0 ? profitOrLoss : 0;
+                    sanadrad2.Debit = profitOrLoss < 0 ? Math.Abs(profitOrLoss) : 0;
+                    sanadrad2.Description = (profitOrLoss > 0 ? "سود حاصل از فروش اموال به شماره " : "ضرر حاصل از فروش اموال به شماره ") + AssetsExitFrom.AssetsExitFromOrganNo +
                            " تاریخ " + AssetsExitFrom.ShamsiDateRegister;
                     sanadrad2.GAccID = AssetsExitFrom.GAccIDCB;
                     sanadrad2.GSubDetailID = AssetsExitFrom.GTafzilIdCB;

@@ -32,14 +32,14 @@ namespace DORSANEX.AssetsBLL
         /// <returns>剩余资产使用登记记录ID</returns>
         public Guid Insert(AssetsUseSurPlusModel AssetsUseSurPlus)
         {
-            Guid GChangeFactID = new Guid();
+            Guid GAssetsUseSurPlusID = new Guid();
 
             var sqlcon = DorsanexConnectionManager.GetConnection();
             var sqlTran = sqlcon.BeginTransaction();
             try
             {
-                GChangeFactID = AssetsUseSurPlusDAL.Insert(AssetsUseSurPlus, sqlcon, sqlTran);
-                AssetsUseSurPlus.GAssetsUseSurPlusID = GChangeFactID;
+                GAssetsUseSurPlusID = AssetsUseSurPlusDAL.Insert(AssetsUseSurPlus, sqlcon, sqlTran);
+                AssetsUseSurPlus.GAssetsUseSurPlusID = GAssetsUseSurPlusID;
 
                 DeleteAndInsertDetail(AssetsUseSurPlus, 1, sqlcon, sqlTran);
 
@@ -57,7 +57,7 @@ namespace DORSANEX.AssetsBLL
 
 
 
-            return GChangeFactID;
+            return GAssetsUseSurPlusID;
         }
 
         /// <summary>
@@ -72,8 +72,8 @@ namespace DORSANEX.AssetsBLL
             listAssetsUseSurPlusDetail = AssetsUseSurPlusDetailDAL.SelectAllByAssetsUseSurPlusID(AssetsUseSurPlus.GAssetsUseSurPlusID, sqlcon, sqlTran);
 
             //修改对应资产的对应绑定单位信息为空，状态为未绑定
-            foreach (AssetsUseSurPlusDetailModel jsondModel in listAssetsUseSurPlusDetail)
-                ChattelsInfoDAL.ChangeStatusCode(jsondModel.GChattelsID, 1, new Guid(), new Guid(), sqlcon, sqlTran);
+            foreach (AssetsUseSurPlusDetailModel oldDetailModel in listAssetsUseSurPlusDetail)
+                ChattelsInfoDAL.ChangeStatusCode(oldDetailModel.GChattelsID, 1, new Guid(), new Guid(), sqlcon, sqlTran);
             //删除详细表
             AssetsUseSurPlusDetailDAL.DeleteByAssetsUseSurPlusID(AssetsUseSurPlus.GAssetsUseSurPlusID, sqlcon, sqlTran);
 
@@ -82,11 +82,11 @@ namespace DORSANEX.AssetsBLL
                 return;
 
             //保存使用登记详细表，并更新关联的资产对应绑定单位信息为传进来的单位信息，状态为绑定
-            foreach (AssetsUseSurPlusDetailModel jsonModel in AssetsUseSurPlus.LstAssetsUseSurPlusDetail)
+            foreach (AssetsUseSurPlusDetailModel detailModel in AssetsUseSurPlus.LstAssetsUseSurPlusDetail)
             {
-                jsonModel.GAssetsUseSurPlusID = AssetsUseSurPlus.GAssetsUseSurPlusID;
-                AssetsUseSurPlusDetailDAL.Insert(jsonModel, sqlcon, sqlTran);
-                ChattelsInfoDAL.ChangeStatusCode(jsonModel.GChattelsID, 0, AssetsUseSurPlus.GcbID, AssetsUseSurPlus.GBranchId, sqlcon, sqlTran);
+                detailModel.GAssetsUseSurPlusID = AssetsUseSurPlus.GAssetsUseSurPlusID;
+                AssetsUseSurPlusDetailDAL.Insert(detailModel, sqlcon, sqlTran);
+                ChattelsInfoDAL.ChangeStatusCode(detailModel.GChattelsID, 0, AssetsUseSurPlus.GcbID, AssetsUseSurPlus.GBranchId, sqlcon, sqlTran);
 
             }
         }

@@ -38,7 +38,7 @@ namespace DORSANEX.AssetsBLL
             SanadModel.OperKind = 0xfc;
             SanadModel.OperKindName = "استهلاک اموال";
             SanadModel.SanadDate = SanadDate;
-            SanadModel.SanadDesc = " سند استهلاک اموال " + year.ToString() + "/" + month.ToString().PadLeft(2, '0');
+            SanadModel.SanadDesc = " سند استهلاک اموال " + year + "/" + month.PadLeft(2, '0');
             SanadModel.SanadNo = "";
             SanadModel.Status = "0";
             SanadModel.CreatedBy = GuCode;
@@ -47,9 +47,9 @@ namespace DORSANEX.AssetsBLL
             SanadModel.lstSanadrad = new List<SanadradModel>();
 
 
-            int SansadradCnt;
+            int NoAccSanadradCnt;
             decimal Jame;
-            string Pak;
+            string Warning;
 
             if (Algo == 1)
             {
@@ -65,7 +65,7 @@ namespace DORSANEX.AssetsBLL
 
                 foreach (DemolitionDetailSanadModel detail in LstDemolitionDetailSanadModel)
                 {
-                    if (detail.DemolPrice == (Decimal)0.0)
+                    if (detail.DemolPrice == 0)
                         continue;
 
                     foreach (AssetCodingSanadModel item in LstAssetCodingSanadModel)
@@ -75,7 +75,7 @@ namespace DORSANEX.AssetsBLL
                             SanadradModel SanadradModel = new SanadradModel();
 
                             SanadradModel.AccCode = "";
-                            SanadradModel.Credit = (decimal)0.0;
+                            SanadradModel.Credit = 0;
                             SanadradModel.Debit = detail.DemolPrice;
                             SanadradModel.Description = SanadModel.SanadDesc;
 
@@ -174,7 +174,7 @@ namespace DORSANEX.AssetsBLL
 
                             SanadradModel.AccCode = "";
                             SanadradModel.Credit = detail.DemolPrice;
-                            SanadradModel.Debit = (decimal)0.0;
+                            SanadradModel.Debit = 0;
                             SanadradModel.Description = SanadModel.SanadDesc;
 
                             SanadradModel.GAccID = item.GAccId;
@@ -276,7 +276,7 @@ namespace DORSANEX.AssetsBLL
             {
                 foreach (DemolitionDetailSanadModel detail in LstDemolitionDetailSanadModel)
                 {
-                    if (detail.DemolPrice == (Decimal)0.0 ||
+                    if (detail.DemolPrice == 0 ||
                         detail.CostGAccID == default(Guid) ||
                         detail.EAGAccID == default(Guid))
                         continue;
@@ -285,7 +285,7 @@ namespace DORSANEX.AssetsBLL
 
 
                     SanadradModel.AccCode = "";
-                    SanadradModel.Credit = (decimal)0.0;
+                    SanadradModel.Credit = 0;
                     SanadradModel.Debit = detail.DemolPrice;
                     SanadradModel.Description = SanadModel.SanadDesc;
 
@@ -360,7 +360,7 @@ namespace DORSANEX.AssetsBLL
 
                     SanadradModel.AccCode = "";
                     SanadradModel.Credit = detail.DemolPrice;
-                    SanadradModel.Debit = (decimal)0.0;
+                    SanadradModel.Debit = 0;
                     SanadradModel.Description = SanadModel.SanadDesc;
 
                     SanadradModel.GAccID = detail.EAGAccID;
@@ -433,21 +433,21 @@ namespace DORSANEX.AssetsBLL
                 return "هیچ آیتمی برای ثبت سند نیست. ممکن است که تنظیمات ثبت سند انجام نشده باشد و الگوی ثبت سند موجود نباشد.";
             else
             {
-                SansadradCnt = 0;
+                NoAccSanadradCnt = 0;
                 Jame = 0;
-                Pak = "";
+                Warning = "";
                 foreach (var item in SanadModel.lstSanadrad)
                 {
                     if (item.GAccID == default(Guid))
-                        SansadradCnt += 1;
+                        NoAccSanadradCnt += 1;
 
                     Jame += item.Debit - item.Credit;
                 }
-                if (SansadradCnt > 0)
-                    Pak = "الگوی ثبت سند ناقص می باشد و برخی آیتمها، دارای حساب مشخص نمی باشند. لطفا پس از بررسی الگوی سند، مجددا سعی نمائید!";
+                if (NoAccSanadradCnt > 0)
+                    Warning = "الگوی ثبت سند ناقص می باشد و برخی آیتمها، دارای حساب مشخص نمی باشند. لطفا پس از بررسی الگوی سند، مجددا سعی نمائید!";
 
                 if (Jame != 0)
-                    Pak += "\r\nسند استهلاک تراز نمی باشد و بصورت یادداشت ثبت میگردد. لطفا پس از بررسی الگوی سند، مجددا سعی نمائید!";
+                    Warning += "\r\nسند استهلاک تراز نمی باشد و بصورت یادداشت ثبت میگردد. لطفا پس از بررسی الگوی سند، مجددا سعی نمائید!";
 
                 GSanadID = SanadData.Insert(SanadModel);
 
@@ -455,7 +455,7 @@ namespace DORSANEX.AssetsBLL
                 if (Tajmi)
                     SanadData.ConvertTajmieSanad(GSanadID);
 
-                return Pak;
+                return Warning;
             }
         }
 
